@@ -1,0 +1,4 @@
+namespace MelneVo.EngineCore
+{
+    public delegate void OpenWebBrowserHandler(OpenWebBrowserArgs e);
+}

@@ -1,0 +1,43 @@
+namespace MelneVo.MelneVoMessageCenter
+{
+    /// <summary>
+    /// MsgBox icon type
+    /// </summary>
+    public enum Icons
+    {
+        /// <summary>
+        /// warning
+        /// </summary>
+        Warning,
+        /// <summary>
+        /// question
+        /// </summary>
+        Question,
+        /// <summary>
+        /// Stop
+        /// </summary>
+        Stop,
+        /// <summary>
+        /// error outline
+        /// </summary>
+        Error,
+        /// <summary>
+        /// information
+        /// </summary>
+        Information
+    }
+    /// <summary>
+    /// MelneVo Message Center Button type
+    /// </summary>
+    public enum Buttons
+    {
+        /// <summary>
+        /// OK
+        /// </summary>
+        OK,
+        /// <summary>
+        /// OK, Cancel
+        /// </summary>
+        OKCancel
+    }
+}
