@@ -277,7 +277,7 @@ namespace MelneVo
         /// </summary>
         public void frmHotTodayStar(string url)
         {
-            Channel _HotTodayChannel = this.GetChanel(ChannelTypes.Channel_None);
+            Channel _HotTodayChannel = this.GetChanel(ChannelTypes.None);
             this.FirstSwitch(_HotTodayChannel);
             // The flag and URL are read when the slide-in animation raises its end event.
             m_IsHotSpotVisible = true;

@@ -326,7 +326,7 @@ namespace MelneVo
                 ReleaseCurChannel();
                 ReleaseSlideInChannel();
                 WebBrowserManager.Instance.Dispose();
-                WebBrowserManager.Instance.CurChannelType = ChannelTypes.NONTYPECHANNEL;
+                WebBrowserManager.Instance.CurChannelType = ChannelTypes.None;
             }
 
             MelneVo.DAL.WidgetLayoutService.Instance.Dispose();

@@ -155,7 +155,7 @@ namespace MelneVo.Controls
             this.Controls.Add(pnlBG);
             this.pnlBG.BringToFront();
             this.lbChannelType.Location = new Point(tbLayoutPanel.Location.X, 0);
-            if (channelType == ChannelTypes.HotToday)
+            if (channelType == ChannelTypes.HotSpot)
             {
                 lbChannelType.Text = "热点";
             }
@@ -163,7 +163,7 @@ namespace MelneVo.Controls
             {
                 lbChannelType.Text = "游戏";
             }
-            if (channelType == ChannelTypes.Video)
+            if (channelType == ChannelTypes.Media)
             {
                 lbChannelType.Text = "影音";
             }
@@ -171,11 +171,11 @@ namespace MelneVo.Controls
             {
                 lbChannelType.Text = "阅读";
             }
-            if (channelType == ChannelTypes.Life)
+            if (channelType == ChannelTypes.LifeNet)
             {
                 lbChannelType.Text = "生活";
             }
-            if (channelType == ChannelTypes.Know)
+            if (channelType == ChannelTypes.Community)
             {
                 lbChannelType.Text = "云应用";
             }
@@ -308,7 +308,7 @@ namespace MelneVo.Controls
             {
                 return;
             }
-            if ((ChannelType != ChannelTypes.HotToday) && ((int)ChannelType != widgetInfo.WidgetType))
+            if ((ChannelType != ChannelTypes.HotSpot) && ((int)ChannelType != widgetInfo.WidgetType))
             {
                 return;
             }

@@ -60,7 +60,7 @@ namespace MelneVo.Controls
             this.lblPage.Text = "第 " + m_Page + " 页，共 " + m_PageTotal + " 页";
             this.lblPage.Location = new Point(Convert.ToInt32(this.palPageBackground.Width - this.lblPage.Width) / 2,
                  (this.palPageBackground.Height - this.lblPage.Height) / 2);
-            if (m_WidgetPage.ChannelType == ChannelTypes.DeskPage)
+            if (m_WidgetPage.ChannelType == ChannelTypes.HotSpot)
             {
                 try
                 {

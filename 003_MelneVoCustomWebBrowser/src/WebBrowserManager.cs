@@ -105,7 +105,7 @@ namespace MelneVo.CustomWebBrowser
         /// <param name="owner"></param>
         /// <param name="channelTypes"></param>
         /// <returns></returns>
-        public Form CreateMaskForm(Form owner, ChannelTypes channelTypes = ChannelTypes.Melnevo)
+        public Form CreateMaskForm(Form owner, ChannelTypes channelTypes = ChannelTypes.None)
         { 
             // 如果是打开过的，直接设置到趴上打开。
             int iIdx = GetWebBrowerInfoIndex(channelTypes);
@@ -139,7 +139,7 @@ namespace MelneVo.CustomWebBrowser
             return formMask;
         }
 
-        private Form CreateMainForm(Form backForm, string urlStr, ChannelTypes channelTypes = ChannelTypes.Melnevo)
+        private Form CreateMainForm(Form backForm, string urlStr, ChannelTypes channelTypes = ChannelTypes.None)
         {
             m_IsNeedRecordBrowserInfo = true;
             // 如果是打开过的，直接设置到趴上打开。

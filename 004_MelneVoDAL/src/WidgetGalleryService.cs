@@ -129,7 +129,7 @@ namespace MelneVo.DAL
                 return;
             }
 
-            XmlNodeList nodelist = XmlDoc.GetElementsByTagName(GetWidgetType(widgetElement.ChannelType));
+            XmlNodeList nodelist = XmlDoc.GetElementsByTagName(GetWidgetType(widgetElement.WidgetType));
             foreach (System.Xml.XmlElement node in nodelist[0].ChildNodes)
             {
                 if (node.GetAttribute(m_Id) == widgetElement.Id)

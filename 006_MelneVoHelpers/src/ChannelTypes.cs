@@ -3,14 +3,14 @@ namespace MelneVo.Helpers
     public enum ChannelTypes : int
     {
         HotSpot,
-        Video,
-        Cloud,
+        Media,
+        Community,
         Game,
-        Reading,
-        Life,
-        Setting,
+        Read,
+        LifeNet,
+        SetSys,
         WidgetManager,
-        Windows,
-        Undefine
+        SystemDesktop,
+        None
     }
 }

@@ -1,7 +1,6 @@
 using System.Management;//reference
 using Microsoft.Win32;
 using System.IO.Compression;//own ref 
-using MelneVo.Exception;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;//referemce
 using System.Security.Cryptography;

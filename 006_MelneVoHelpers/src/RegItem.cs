@@ -7,6 +7,8 @@ namespace MelneVo.Helpers
     {
         DisplayName,
         DisplayVersion,
-        InstallDir
+        InstallDir,
+        Version,
+        PackageVer
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Management;//reference
 using Microsoft.Win32;
 using System.IO.Compression;//own ref 
-using MelneVo.Exception;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;//referemce
 using System.Security.Cryptography;

@@ -4,10 +4,10 @@ namespace MelneVo.Helpers
 {
     public enum ViewerDriection:int
     {
-        RightTop,
-        RightBottom,
-        LeftTop,
-        LeftBottom
+        RightUp,
+        RightDown,
+        LeftUp,
+        LeftDown
     }
 
 }

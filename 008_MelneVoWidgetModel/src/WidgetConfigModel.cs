@@ -28,8 +28,4 @@ namespace MelneVo.WidgetModel
 
         public WidgetSize OfflineSize { get; set; }
     }
-
-    public class Message
-    {
-    }
 }

@@ -46,7 +46,7 @@ namespace MelneVo.MessageCenter
 
         public List<MessageItem> GetRssXml()
         {
-            if (!CommunicationHelper.IsConnected())//判断网络链接是否有效
+            if (!Helpers.CommunicationHelper.IsConnected())//判断网络链接是否有效
             {
                 return null;
             }
