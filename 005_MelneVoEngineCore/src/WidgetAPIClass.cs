@@ -9,13 +9,16 @@ namespace MelneVo.EngineCore
         Question,
         Stop,
         Error,
-        Information
+        Information,
+        Info,
+        Success
     }
 
     public enum Buttons
     {
         OK,
-        OKCancel
+        OKCancel,
+        CancelOnly
     }
 
 

@@ -24,7 +24,15 @@ namespace MelneVo.MelneVoMessageCenter
         /// <summary>
         /// information
         /// </summary>
-        Information
+        Information,
+        /// <summary>
+        /// information, short name
+        /// </summary>
+        Info,
+        /// <summary>
+        /// success
+        /// </summary>
+        Success
     }
     /// <summary>
     /// MelneVo Message Center Button type
@@ -38,6 +46,10 @@ namespace MelneVo.MelneVoMessageCenter
         /// <summary>
         /// OK, Cancel
         /// </summary>
-        OKCancel
+        OKCancel,
+        /// <summary>
+        /// Cancel
+        /// </summary>
+        CancelOnly
     }
 }
