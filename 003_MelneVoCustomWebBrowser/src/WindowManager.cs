@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using MelneVo.Helpers;
@@ -84,7 +85,7 @@ namespace MelneVo.CustomWebBrowser
                         break;
 
                     case 1:
-                        foreach (TabPage tpg in m_TabControl.TabPages)
+                        foreach (TabPage tpg in m_TabControl.TabPages.Cast<TabPage>().ToList())
                         {
                             if (tpg != tabPage)
                             {
@@ -97,7 +98,7 @@ namespace MelneVo.CustomWebBrowser
                         break;
 
                     case 2:
-                        foreach (TabPage tpg in m_TabControl.TabPages)
+                        foreach (TabPage tpg in m_TabControl.TabPages.Cast<TabPage>().ToList())
                         {
                             ReleaseBrowserEvent(tpg);
                             m_TabControl.TabPages.Remove(tpg);
