@@ -12,12 +12,7 @@ namespace MelneVo.Tests
     {
         private static TabControl Tabs(MainForm form)
         {
-            return Descendants(form).OfType<ucCustomTabControl>().Single();
-        }
-
-        internal static Control[] Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).ToArray();
+            return Controls(form).OfType<ucCustomTabControl>().Single();
         }
 
         [Fact]
@@ -29,8 +24,8 @@ namespace MelneVo.Tests
                 Assert.Equal(new System.Drawing.Size(911, 580), form.ClientSize);
                 TabControl tabs = Tabs(form);
                 Assert.Equal(DockStyle.Fill, tabs.Dock);
-                Assert.Equal(6, Descendants(form).OfType<BrowserButton>().Count());
-                Assert.True(Descendants(form).OfType<BrowserButton>().All(b => b.Top < tabs.Parent.Top));
+                Assert.Equal(6, Controls(form).OfType<BrowserButton>().Count());
+                Assert.True(Controls(form).OfType<BrowserButton>().All(b => b.Top < tabs.Parent.Top));
             }
         }
 

@@ -14,36 +14,6 @@ namespace MelneVo.Tests
 {
     public class EngineCoreTests : TestFolder
     {
-        /// <summary>
-        /// Shows a box and, from a timer, presses the button with the given text; gives the
-        /// result and the texts of the buttons the box offered.
-        /// </summary>
-        private static Tuple<DialogResult, string[]> Answer(Func<DialogResult> show, string press)
-        {
-            string[] offered = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form box = Application.OpenForms.OfType<MelneVoMessageBoxNew>().FirstOrDefault();
-                Button[] buttons = box == null ? new Button[0] : Controls(box).OfType<Button>().ToArray();
-                if (buttons.Length > 0)
-                {
-                    timer.Stop();
-                    offered = buttons.Select(b => b.Text).OrderBy(t => t).ToArray();
-                    buttons.First(b => b.Text == press).PerformClick();
-                }
-            };
-            timer.Start();
-            DialogResult result = show();
-            timer.Dispose();
-            return Tuple.Create(result, offered);
-        }
-
-        private static Control[] Controls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c))).ToArray();
-        }
-
         [Fact]
         public void MessageBoxReturnsTheButtonPressed()
         {

@@ -7,7 +7,7 @@ namespace MelneVo.CustomWebBrowser
     {
         Normal,
         Flyout,
-        Setting,
+        Settings,
         Offline
     }
 
