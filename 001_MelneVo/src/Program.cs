@@ -182,7 +182,7 @@ namespace MelneVo
             COPYDATASTRUCT cds;
             cds.dwData = (IntPtr)100;
             int hWndMsg = 0;
-            hWndMsg = FindWindow(null, "联想消息和软件更新中心提示");
+            hWndMsg = FindWindow(null, "zenmerex提示");
             if (hWndMsg == 0)
             {
                 return;

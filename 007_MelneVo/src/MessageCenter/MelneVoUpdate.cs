@@ -46,6 +46,9 @@ namespace MelneVo.MessageCenter
        
         public void UpdateDownLoad(string localFilePath, string url)
         {
+            UpdateDownLoader updateDownLoad = new UpdateDownLoader();
+            updateDownLoad.UpdateStatusEvent += updateDownLoad_UpdateStatusEvent;
+            updateDownLoad.DownLoad(url, localFilePath);
         }
         private void updateDownLoad_UpdateStatusEvent(string message, DStatus status, long fullSize, long currentBytes, TimeSpan estimatedTimeLeft)
         {

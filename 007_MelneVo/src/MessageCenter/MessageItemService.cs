@@ -605,7 +605,7 @@ namespace MelneVo.MessageCenter
         //判断路径是否位于指定目录之下
         private static bool IsInsideFolder(string baseFolder, string path)
         {
-            string fullBase = System.IO.Path.GetFullPath(baseFolder).TrimEnd('\\', '/') + "\\";
+            string fullBase = System.IO.Path.GetFullPath(baseFolder).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
             string fullPath = System.IO.Path.GetFullPath(path).TrimEnd('\\', '/');
             return fullPath.Length > fullBase.Length
                 && fullPath.StartsWith(fullBase, StringComparison.OrdinalIgnoreCase);
