@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using MelneVo.EngineCore;
 using MelneVo.Helpers;
 using MelneVo.Properties;
-using MessageManager;
+using MelneVo.MessageCenter;
 using System.Configuration;
 
 namespace MelneVo
@@ -132,8 +132,11 @@ namespace MelneVo
                 }
                 Application.EnableVisualStyles();
                 Application.DoEvents();
-                // Blocks until the dock's message loop ends.
-                Application.Run(dockBar);
+                // Blocks until Application.Exit ends the message loop. The dock is shown first and
+                // is not the loop's main form: under Mono a main form that was disabled while it
+                // loaded (the first slide) is never enabled again.
+                dockBar.Show();
+                Application.Run();
             }
             else
             {
@@ -216,11 +219,11 @@ namespace MelneVo
         /// InstallDir read from the machine registry. Without that value only a notice is shown and
         /// startup continues.
         /// </summary>
-        private static void Update(MessageManager.MessageItem messageItem)
+        private static void Update(MessageItem messageItem)
         {
             if (!string.IsNullOrEmpty(RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir")))
             {
-                m_MainInstancePath = RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir") + "\\messagecenter\\" + m_MainInstanceName + ".exe";
+                m_MainInstancePath = System.IO.Path.GetFullPath(RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir") + "\\messagecenter\\" + m_MainInstanceName + ".exe");
 
                 Process[] procs = Process.GetProcessesByName(m_MainInstanceName);
                 if (procs.Length == 0)

@@ -5,7 +5,7 @@ using MelneVo.Helpers;
 
 namespace MelneVo
 {
-    public partial class frmChannel : MelneVo.Controls.MelneVoChannelForm
+    public partial class frmChannel : MelneVoChannelForm
     {
         private bool m_IsShowBackground = false;
 

@@ -19,7 +19,7 @@ namespace MelneVo
     /// <summary>
     /// 桌面入口窗体
     /// </summary>
-    public partial class frmDesktopDock : MelneVoForm
+    public partial class frmDesktopDock : MelneVoChannelForm
     {
         /// <summary>
         /// 传递参数结构
