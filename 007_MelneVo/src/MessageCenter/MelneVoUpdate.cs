@@ -27,12 +27,19 @@ namespace MelneVo.MessageCenter
         {
             m_IsQuiet = isQuiet;
             m_Guid = guid;
+            string localPath = GetLocalPath(url);
+
+            UpdateDownLoad(localPath, url);
+        }
+        /// <summary>
+        /// The package's local path: UpdateFile\ beside the program, under the url's file name.
+        /// </summary>
+        public static string GetLocalPath(string url)
+        {
             string[] strings = url.Split('/');
             string filename = strings[strings.Length - 1];
 
-            string localPath = AppDomain.CurrentDomain.BaseDirectory + "\\UpdateFile\\" + filename;
-
-            UpdateDownLoad(localPath, url);
+            return AppDomain.CurrentDomain.BaseDirectory + "\\UpdateFile\\" + filename;
         }
         public void Setup(string guid)
         {

@@ -53,8 +53,7 @@ namespace MelneVo.MessageCenter
                 MessageItemService.Instance.IsCriticalDown = false;
             }
             new MelneVoUpdate().DownLoad(guid, link, isCritical);
-            string[] strings = link.Split('/');
-            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\UpdateFile\\" + strings[strings.Length - 1]))
+            if (File.Exists(MelneVoUpdate.GetLocalPath(link)))
             {
                 MessageItemService.Instance.SetDownload(guid);
             }
