@@ -130,5 +130,20 @@ namespace MelneVo.Tests
             Assert.Equal(ChannelTypes.Media, ChannelManager.Instance.CurChannel.ChannelIndex);
             Close(dock);
         }
+
+        [Fact]
+        public void AltF4AnsweredCancelKeepsTheContainerAndTheDock()
+        {
+            frmDesktopDock dock = ShowDock("Game");
+            frmChannel container = ChannelManager.Instance.ChannelContainer;
+            MethodInfo wndProc = typeof(MelneVoChannelForm).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            Answer(() => { wndProc.Invoke(container, new object[] { Message.Create(container.Handle, 0x112, (IntPtr)0xF060, IntPtr.Zero) }); return DialogResult.None; }, "取消");
+            Assert.Equal("是否关闭MelneVo", LastBoxMessage);
+            wndProc.Invoke(container, new object[] { Message.Create(container.Handle, 0x10, IntPtr.Zero, IntPtr.Zero) });
+            Drive();
+            Assert.False(container.IsDisposed);
+            Assert.True(container.Visible && dock.Visible);
+            Close(dock);
+        }
     }
 }

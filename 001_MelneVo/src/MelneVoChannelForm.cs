@@ -9,6 +9,10 @@ namespace MelneVo
     {
         private const int WM_SYSCOMMAND = 0x112;
         private const int SC_CLOSE = 0xF060;
+        private const int WM_CLOSE = 0x10;
+
+        // Set while a close answered 取消 may still be followed by its WM_CLOSE.
+        private bool closeCancelled;
 
         public MelneVoChannelForm()
         {
@@ -20,6 +24,15 @@ namespace MelneVo
 
         protected override void WndProc(ref Message m)
         {
+            // Mono's X11 driver follows a window manager's SC_CLOSE with WM_CLOSE whatever was done
+            // with it, so the message right after a close answered 取消 is discarded when it is WM_CLOSE.
+            bool closeCancelled = this.closeCancelled;
+            this.closeCancelled = false;
+            if (m.Msg == WM_CLOSE && closeCancelled)
+            {
+                return;
+            }
+
             if (m.Msg == WM_SYSCOMMAND)
             {
                 // Windows uses the low four bits of the command value internally, so they are
@@ -45,6 +58,7 @@ namespace MelneVo
                         else
                         {
                             // Returning without calling base.WndProc discards the close request.
+                            this.closeCancelled = true;
                             return;
                         }
                     }
