@@ -50,6 +50,7 @@ namespace MelneVo.MessageCenter
             this.TopMost = true;
             this.Load += new EventHandler(this.frmPopMessage_Load);
             this.Shown += new EventHandler(this.frmPopMessage_Shown);
+            this.Activated += new EventHandler(this.frmPopMessage_Activated);
         }
 
         private PictureBoxButton CreateButton(Image normal, Image hover, Image down, Point location)
@@ -78,6 +79,18 @@ namespace MelneVo.MessageCenter
         {
             if (this.pnlMessages.Controls.Count == 0)
             {
+                this.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Mono下Load里弹出过对话框时，窗口管理器在Hide之后才映射并激活窗体：隐藏着的窗体被激活时重新显示再隐藏，真正收起
+        /// </summary>
+        private void frmPopMessage_Activated(object sender, EventArgs e)
+        {
+            if (!this.Visible)
+            {
+                this.Show();
                 this.Hide();
             }
         }
