@@ -106,8 +106,8 @@ namespace MelneVo
                         if (_instance == null)
                         {
                             _instance = new ChannelManager();
+                            InitData();
                         }
-                        InitData();
                     }
                 }
                 return _instance;

@@ -18,7 +18,7 @@ namespace MelneVo
     public class FormAnimation
     {
         [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        public static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
+        public static extern bool SetProcessWorkingSetSize(IntPtr proc, IntPtr min, IntPtr max);
 
         /// <summary>
         /// Raised once the slide finishes; this class always passes null as the url.
@@ -54,8 +54,8 @@ namespace MelneVo
 
         public int Interval
         {
-            get { return m_Interval; }
-            set { m_Interval = value; }
+            get { return m_SwitchTimer.Interval; }
+            set { m_SwitchTimer.Interval = value; }
         }
 
         public int Step
@@ -91,7 +91,7 @@ namespace MelneVo
             // only on NT-family systems.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, (IntPtr)(-1), (IntPtr)(-1));
             }
             ChannelManager.Instance.ChannelContainer.BringToFront();
 
@@ -184,7 +184,13 @@ namespace MelneVo
                             tempBox.Size = ResolutionDPIHelper.GetFullScreenSize();
                             tempBox.Controls.Add(webBrowserBox);
 
+                            Image channelSnapshot = m_CurPic.Image;
                             m_CurPic.Image = ScreenCapture.CaptureControl(tempBox);
+                            channelSnapshot.Dispose();
+                            tempBox.Image.Dispose();
+                            webBrowserBox.Image.Dispose();
+                            // Disposes webBrowserBox with it.
+                            tempBox.Dispose();
 
                             if (webBrowserInfo.WebBrowserForm.Owner != null)
                             {
@@ -337,7 +343,7 @@ namespace MelneVo
             GC.WaitForPendingFinalizers();
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, (IntPtr)(-1), (IntPtr)(-1));
             }
         }
 
@@ -431,7 +437,7 @@ namespace MelneVo
                 Point curPicPoint = m_CurPic.Location;
                 if (curPicPoint.X - m_Step <= -m_CurPic.Width)
                 {
-                    m_Step = m_CurPic.Location.X;
+                    m_Step = m_CurPic.Location.X + m_CurPic.Width;
                     tmpStop = true;
                 }
             }

@@ -161,7 +161,7 @@ namespace MelneVo
                 {
                     if (Assembly.GetExecutingAssembly().
                         Location.Replace("/", "\\") ==
-                        current.MainModule.FileName)
+                        process.MainModule.FileName)
                     {
                         return current;
                     }

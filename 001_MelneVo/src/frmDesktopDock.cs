@@ -321,10 +321,13 @@ namespace MelneVo
                 Rectangle _workingArea = Screen.PrimaryScreen.WorkingArea;
 
                 // SPI_GETWORKAREA fills a RECT of left, top, right and bottom, so Width and Height
-                // here receive the right and bottom edges. They equal the real width and height
-                // only when the work area starts at 0,0. The return value is ignored, so on
-                // failure the Screen.PrimaryScreen.WorkingArea value from the line above is kept.
-                SystemParametersInfo(SPI_GETWORKAREA, 0, ref _workingArea, 0);
+                // here receive the right and bottom edges and are turned back into a width and
+                // height. On failure the Screen.PrimaryScreen.WorkingArea value from the line
+                // above is kept.
+                if (SystemParametersInfo(SPI_GETWORKAREA, 0, ref _workingArea, 0) != 0)
+                {
+                    _workingArea = Rectangle.FromLTRB(_workingArea.X, _workingArea.Y, _workingArea.Width, _workingArea.Height);
+                }
 
                 float _percent = GlobalValue.GetDpiPercent();
 
@@ -677,6 +680,7 @@ namespace MelneVo
             formSystemSetting.StartPosition = FormStartPosition.CenterScreen;
             formSystemSetting.Closing += formSystemSetting_Closing;
             formSystemSetting.ShowDialog();
+            formSystemSetting.Dispose();
         }
 
         /// <summary>
@@ -719,6 +723,7 @@ namespace MelneVo
                 notifyTray.ContextMenuStrip = contextMenuNull;
                 formSystemSetting.Closing += formSystemSetting_Closing;
                 formSystemSetting.ShowDialog();          
+                formSystemSetting.Dispose();
         }
 
         #region 托盘图标事件
@@ -823,6 +828,7 @@ namespace MelneVo
                     // Opacity is changed on the UI thread through BeginInvoke.
                     BeginInvoke(dockVisibleT);
                 }
+                p.Dispose();
                 // A restore is posted only after an iteration that did not hide the dock.
                 if (capture)
                 {

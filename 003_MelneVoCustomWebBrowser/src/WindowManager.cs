@@ -14,7 +14,7 @@ namespace MelneVo.CustomWebBrowser
         private TabControl m_TabControl;
 
         [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        public static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
+        public static extern bool SetProcessWorkingSetSize(IntPtr proc, IntPtr min, IntPtr max);
             
             
         public WindowManager(TabControl tabControl)
@@ -173,6 +173,7 @@ namespace MelneVo.CustomWebBrowser
         public void Release()
         {
             Close(2);
+            m_TabControl.SelectedIndexChanged -= new EventHandler(tabControl_SelectedIndexChanged);
             m_TabControl = null;
             _OnCommandStateChanged = null;
             _OnClosed = null;
@@ -184,7 +185,7 @@ namespace MelneVo.CustomWebBrowser
             {
                 // Passing -1 for both sizes asks Windows to remove as many pages as possible from
                 // the process working set.
-                SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle, (IntPtr)(-1), (IntPtr)(-1));
             }
 
         }
