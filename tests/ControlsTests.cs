@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using MelneVo.Controls;
+using MelneVo.Controls.SystemTray;
 using MelneVo.CustomWebBrowser;
 using MelneVo.DAL;
 using MelneVo.Helpers;
@@ -109,6 +110,8 @@ namespace MelneVo.Tests
                 AddToGallery("c" + i.ToString("00"), ChannelTypes.Community);
             }
             AddToGallery("noconfig", ChannelTypes.Community, withConfig: false);
+            AddToGallery("broken", ChannelTypes.Community, withConfig: false);
+            Write("WidgetStore/broken/config.xml", "<widget");
             AddToGallery("g", ChannelTypes.Game);
             Place("c00", ChannelTypes.Community, 3, 7);
             using (Form host = new Form { Size = new System.Drawing.Size(1012, 656) })
@@ -120,6 +123,7 @@ namespace MelneVo.Tests
                 Application.DoEvents();
 
                 TableLayoutPanel table = Controls(gallery).OfType<TableLayoutPanel>().First();
+                Assert.True(table.Visible);
                 Assert.Equal(12, table.Controls.Count);
                 Assert.Contains("共 2 页", Controls(gallery).OfType<Label>().Select(l => l.Text).First(t => t.StartsWith("第")));
 
@@ -136,6 +140,16 @@ namespace MelneVo.Tests
                 Answer(() => { typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(add, new object[] { EventArgs.Empty }); return DialogResult.None; }, "确定");
                 Assert.True(WidgetLayoutService.Instance.IsWidgetExist("c01"));
                 page.Parent.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AboutParentWithoutAChildShows()
+        {
+            using (frmAboutParent plain = new frmAboutParent())
+            {
+                plain.Show();
+                Assert.True(plain.Visible);
             }
         }
 

@@ -279,6 +279,7 @@ namespace MelneVo.Controls
                 }
                 Visible = false;
                 Controls.Remove(ucSearchBar);
+                ucSearchBar.Dispose();
                 this.InitSerchBar(ChannelType);
                 this.AdaptResolution();
 
@@ -749,6 +750,11 @@ namespace MelneVo.Controls
             if (m_pbxParentBg != null && m_pbxParentBg.BackgroundImage != null)
             {
                 m_pbxParentBg.BackgroundImage.Dispose();
+            }
+            if (m_pbxParentBg != null)
+            {
+                // Disposes the mask and the viewer panel that it holds.
+                m_pbxParentBg.Dispose();
             }
             if (m_WbFlyoutLauncher != null)
             {

@@ -131,14 +131,18 @@ namespace MelneVo.Controls
                             (this.palPageBackground.Height - this.lblPage.Height) / 2);
                     }
                 }
-                // Runs after the loop so the final page total is known.
-                picEnabled();
-                tlpWidgetManager.ResumeLayout();
-                tlpWidgetManager.Visible = true;
             }
             catch (Exception)
             {
 
+            }
+            finally
+            {
+                // Runs after the loop so the final page total is known, and also when an item
+                // failed, so the items loaded before it are shown.
+                picEnabled();
+                tlpWidgetManager.ResumeLayout();
+                tlpWidgetManager.Visible = true;
             }
 
             // Sizing runs after loading. The page label is then centred again because the panel
@@ -209,6 +213,10 @@ namespace MelneVo.Controls
             this.m_id = WidgetItem.Id;
             this.lblWidgetName.Text = WidgetItem.WidgetName + " " + WidgetItem.Version;
             this.lblWidgetDescription.Text = WidgetItem.Description;
+            if (this.picAddToDesk.BackgroundImage != null)
+            {
+                this.picAddToDesk.BackgroundImage.Dispose();
+            }
             this.picAddToDesk.BackgroundImage = new Bitmap(WidgetManager.addWidget_n);
         }
 

@@ -160,6 +160,10 @@ namespace MelneVo.Controls
         private void picWidgetIco_Click(object sender, EventArgs e)
         {
             // Marks this tile as selected. Nothing in this class removes the mark again.
+            if (this.BackgroundImage != null)
+            {
+                this.BackgroundImage.Dispose();
+            }
             this.BackgroundImage =new  Bitmap(WidgetManager.SelectItemWidget);
             // Raised with no null check, so a handler must be attached before the tile can be
             // clicked.

@@ -62,7 +62,7 @@ namespace MelneVo.Controls.SystemTray
             if (this.webB_Copyright.Document != null && this.webB_Copyright.Document.Body != null)
             {
                 // Zoom is dpi / 96. For example, 144 dpi gives zoom:1.5.
-                this.webB_Copyright.Document.Body.Style = "zoom:" + m_DpiChangePercent;
+                this.webB_Copyright.Document.Body.Style = "zoom:" + m_DpiChangePercent.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             // Exact comparisons: only 120 dpi (1.25) and 144 dpi (1.5) get layout tweaks. Any
             // other scale gets the zoom alone.
@@ -82,7 +82,7 @@ namespace MelneVo.Controls.SystemTray
                 if (this.webB_Copyright.Document != null && this.webB_Copyright.Document.Body != null)
                 {
                     // Replaces the zoom set above with 1.55.
-                    this.webB_Copyright.Document.Body.Style = "zoom:" + (this.m_DpiChangePercent + 0.05);
+                    this.webB_Copyright.Document.Body.Style = "zoom:" + (this.m_DpiChangePercent + 0.05).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 this.pal_textBG.Width = this.pal_textBG.Width + 10;
@@ -99,6 +99,7 @@ namespace MelneVo.Controls.SystemTray
         {
             System.Drawing.Drawing2D.GraphicsPath pa = DrawingHelper.GetRoundedRectPath4(new Rectangle(0, 0, this.Width, this.Height), 18);
             this.Region = new Region(pa);
+            pa.Dispose();
         }
 
         protected override void OnResize(EventArgs e)

@@ -89,10 +89,15 @@ namespace MelneVo.Controls.SystemTray
         }
 
         /// <summary>
-        /// Needs the two-argument constructor, since only that one creates childForm.
+        /// Only the two-argument constructor creates childForm; without it nothing is shown over
+        /// this form.
         /// </summary>
         private void frmAboutParent_Load(object sender, EventArgs e)
         {
+            if (childForm == null)
+            {
+                return;
+            }
             childForm.StartPosition = FormStartPosition.CenterScreen;
             // ShowDialog blocks until the about window closes, so the lines after it run only
             // then.
