@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using MelneVo.CustomWebBrowser;
@@ -89,10 +90,31 @@ namespace MelneVo.Tests
                 manager.ShowWebBrowser("about:blank");
                 Assert.Equal(before, manager.WebBrowserInfoLst.Count);
 
-                manager.CurChannelType = ChannelTypes.Game;
+                manager.ShowWebBrowser(600, 400, "about:blank", ChannelTypes.Media);
+                WebBrowserInfo media = manager.WebBrowserInfoLst.Single(i => i.ChannelType == ChannelTypes.Media);
+                Assert.Equal(new System.Drawing.Size(600, 400), media.WebBrowserForm.Size);
+
+                manager.CurChannelType = ChannelTypes.Media;
                 game.WebBrowserForm.Close();
                 Assert.DoesNotContain(manager.WebBrowserInfoLst, i => i.ChannelType == ChannelTypes.Game);
                 Assert.True(game.WebBrowserMask.IsDisposed);
+                Assert.False(media.WebBrowserForm.IsDisposed || media.WebBrowserMask.IsDisposed);
+                media.WebBrowserForm.Close();
+                Assert.DoesNotContain(manager.WebBrowserInfoLst, i => i.ChannelType == ChannelTypes.Media);
+            }
+        }
+
+        [Fact]
+        public void BrowserControlReleasesTheRegionItReplaces()
+        {
+            using (BrowserControl browser = new BrowserControl { Size = new System.Drawing.Size(200, 100) })
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1)))
+            {
+                browser.SetRegion();
+                System.Drawing.Region first = browser.Region;
+                browser.SetRegion();
+                Assert.Equal(200, browser.Region.GetBounds(g).Width);
+                Assert.ThrowsAny<Exception>(() => first.GetBounds(g));
             }
         }
 

@@ -108,7 +108,14 @@ namespace MelneVo.CustomWebBrowser
             g.SmoothingMode = SmoothingMode.AntiAlias;
             Rectangle rc = new Rectangle(0, 0, Width, Height);
             GraphicsPath gp = DrawingHelper.GetRoundedRectPath(rc, DrawingHelper.BrowserLauncherArc);
+            Region oldRegion = this.Region;
             this.Region = new Region(gp);
+            if (oldRegion != null)
+            {
+                oldRegion.Dispose();
+            }
+            gp.Dispose();
+            g.Dispose();
         }
         protected object GetApplication()
         {
@@ -125,13 +132,15 @@ namespace MelneVo.CustomWebBrowser
             Size browserSize = new Size(0, 0);
             string widthStr = MelneVoPathHelper.GetUrlQueryString(queryStr, "ilwidth");
             string heightStr = MelneVoPathHelper.GetUrlQueryString(queryStr, "ilheight");
-            if (widthStr != "")
+            // A value that is not a number leaves that side at 0.
+            int size;
+            if (widthStr != "" && int.TryParse(widthStr, out size))
             {
-                browserSize.Width = Convert.ToInt32(widthStr);
+                browserSize.Width = size;
             }
-            if (heightStr != "")
+            if (heightStr != "" && int.TryParse(heightStr, out size))
             {
-                browserSize.Height = Convert.ToInt32(heightStr);
+                browserSize.Height = size;
             }
             return browserSize;
         }
@@ -438,6 +447,7 @@ namespace MelneVo.CustomWebBrowser
             {
                 this.Image = m_OveredImage;
             }
+            base.OnMouseEnter(e);
         }
         protected override void OnMouseLeave(EventArgs e)
         {
@@ -445,6 +455,7 @@ namespace MelneVo.CustomWebBrowser
             {
                 this.Image = m_ActiveImage;
             }
+            base.OnMouseLeave(e);
         }
     }
 }

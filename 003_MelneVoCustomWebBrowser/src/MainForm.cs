@@ -74,7 +74,13 @@ namespace MelneVo.CustomWebBrowser
             Rectangle formRect = new Rectangle(-1, -1, this.Width + 1, this.Height + 1);
             GraphicsPath path = DrawingHelper.GetRoundedRectPath4(formRect, DrawingHelper.BrowserLauncherArc);
             Region formRegion = new Region(path);
+            Region oldRegion = this.Region;
             this.Region = formRegion;
+            if (oldRegion != null)
+            {
+                oldRegion.Dispose();
+            }
+            path.Dispose();
         }
 
         protected override System.Windows.Forms.CreateParams CreateParams

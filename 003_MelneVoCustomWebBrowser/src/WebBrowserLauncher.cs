@@ -419,6 +419,7 @@ namespace MelneVo.CustomWebBrowser
                 RectangleF rectClose = new RectangleF(m_CloseX, m_CloseY, m_pbWidgetClose.Width, m_pbWidgetClose.Height);
                 pathClose.AddEllipse(rectClose);
                 region = new Region(pathClose);
+                pathClose.Dispose();
             }
 
             if (m_pbWidgetSetting != null)
@@ -432,9 +433,15 @@ namespace MelneVo.CustomWebBrowser
                     region.Union(pathSetting);
                 else
                     region = new Region(pathSetting);
+                pathSetting.Dispose();
             }
 
+            Region oldRegion = m_Title.Region;
             m_Title.Region = region;
+            if (oldRegion != null && oldRegion != region)
+            {
+                oldRegion.Dispose();
+            }
         }
 
 
@@ -613,8 +620,10 @@ namespace MelneVo.CustomWebBrowser
             // There is nothing to hook until the page has a body.
             if (WebBrowser == null || WebBrowser.Document == null || WebBrowser.Document.Body == null)
                 return;
-            // These handlers are attached on each completed download. If the page was replaced,
-            // they bind to the new body.
+            // These handlers are attached on each completed download, once per body. If the page
+            // was replaced, they bind to the new body.
+            WebBrowser.Document.Body.MouseEnter -= new System.Windows.Forms.HtmlElementEventHandler(this.Body_MouseOver);
+            WebBrowser.Document.Body.MouseLeave -= new System.Windows.Forms.HtmlElementEventHandler(this.Body_MouseLeave);
             WebBrowser.Document.Body.MouseEnter += new System.Windows.Forms.HtmlElementEventHandler(this.Body_MouseOver);
             WebBrowser.Document.Body.MouseLeave += new System.Windows.Forms.HtmlElementEventHandler(this.Body_MouseLeave);
             // WidgetDocument is set before the event fires, so subscribers can read it. The event
@@ -622,7 +631,6 @@ namespace MelneVo.CustomWebBrowser
             WidgetDocument = WebBrowser.Document;
             if (OnWidgetDocumentCompleted != null)
                 OnWidgetDocumentCompleted(sender, e);
-            base._browser_DownloadComplete(sender, e);
         }
 
         private Image TitleColor(int widgetType)

@@ -202,6 +202,12 @@ namespace MelneVo.CustomWebBrowser
             MainForm tf = (MainForm)CreateMainForm(maskForm, urlStr, channelType);
 
             tf.OwnerBrowerControl = ownerbrower;
+            // A page that asks for no size (0) keeps the window's own size.
+            if (width > 0 && height > 0)
+            {
+                tf.Size = new Size(width, height);
+                tf.Location = ResolutionDPIHelper.GetCenterScreenPoint(tf.Width, tf.Height);
+            }
 
             RecordWebBrowserInfo(maskForm, tf, channelType);
         }
@@ -239,9 +245,9 @@ namespace MelneVo.CustomWebBrowser
             // 浏览器关闭时，释放
             foreach (WebBrowserInfo webBrowserInfo in m_lstWebBrowserInfos)
             {
-                // The entry to release is chosen by CurChannelType, not by the form that is
-                // closing. CurChannelType must therefore name the channel being closed.
-                if (webBrowserInfo.ChannelType== m_CurChannelType)
+                // The entry to release is the closing form's own; a window that was never
+                // recorded releases none.
+                if (webBrowserInfo.WebBrowserForm == tb)
                 {
                     // Removing inside the foreach works only because the loop breaks at once and
                     // the enumerator is never advanced over the changed list.

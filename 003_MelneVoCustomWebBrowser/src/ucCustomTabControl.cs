@@ -191,9 +191,9 @@ namespace MelneVo.CustomWebBrowser
             // Two extra pixels in height so the tab image covers the border below the tab.
             rect.Height += 2;
             if (index == SelectedIndex)
-            { active = true; Bitmap bmp_on = Resources.title_active; bmp_on.MakeTransparent(Color.Black); g.DrawImage(bmp_on, rect); }
+            { active = true; Bitmap bmp_on = Resources.title_active; bmp_on.MakeTransparent(Color.Black); g.DrawImage(bmp_on, rect); bmp_on.Dispose(); }
             else
-            { Bitmap bmp_off = Resources.title; bmp_off.MakeTransparent(Color.Black); g.DrawImage(bmp_off, rect); }
+            { Bitmap bmp_off = Resources.title; bmp_off.MakeTransparent(Color.Black); g.DrawImage(bmp_off, rect); bmp_off.Dispose(); }
 
             Brush br = SystemBrushes.ControlText;//前景色
 
@@ -212,6 +212,7 @@ namespace MelneVo.CustomWebBrowser
                 Bitmap bmp = Resources.tab_close;
                 bmp.MakeTransparent(Color.White);
                 g.DrawImage(bmp, rect);
+                bmp.Dispose();
             }
 
 
@@ -242,6 +243,7 @@ namespace MelneVo.CustomWebBrowser
             GraphicsPath path = DrawingHelper.GetRoundedRectPath4(formRect, 28);
             Region formRegion = new Region(path);
             this.Region = formRegion;
+            path.Dispose();
         }
 
         /// <summary>
@@ -366,7 +368,7 @@ namespace MelneVo.CustomWebBrowser
                 Rectangle rRectRight = new Rectangle(nHalfWidth , 0,
                                                      nHalfWidth , UpDownRect.Height);
                 //从ImageList中取一个图片
-                Image symbol = leftRightImages.Images[1];
+                Image symbol = leftRightImages.Images[0];
 
                 //draw <
                 if (symbol != null)
@@ -381,7 +383,7 @@ namespace MelneVo.CustomWebBrowser
                                 0, 0, rRectLeft.Width, rRectLeft.Height, GraphicsUnit.Pixel);
                         else
                         {
-                            symbol = leftRightImages.Images[3];
+                            symbol = leftRightImages.Images[2];
                             if (symbol != null)
                                 g.DrawImage(symbol, rRectLeft,
                                     0, 0, rRectLeft.Width, rRectLeft.Height, GraphicsUnit.Pixel);
@@ -389,7 +391,7 @@ namespace MelneVo.CustomWebBrowser
                     }
                 }
                 //draw >
-                symbol = leftRightImages.Images[0];
+                symbol = leftRightImages.Images[1];
                 if (symbol != null)
                 {
                     if (this.TabCount > 0)
@@ -403,7 +405,7 @@ namespace MelneVo.CustomWebBrowser
                                 0, 0, rRectRight.Width, rRectRight.Height, GraphicsUnit.Pixel);
                         else
                         {
-                            symbol = leftRightImages.Images[2];
+                            symbol = leftRightImages.Images[3];
                             if (symbol != null)
                                 g.DrawImage(symbol, rRectRight,
                                     0, 0, rRectRight.Width, rRectRight.Height, GraphicsUnit.Pixel);
