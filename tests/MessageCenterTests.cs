@@ -76,7 +76,7 @@ namespace MelneVo.Tests
         [Fact]
         public void FeedIsMergedOnceAndExpiredMessagesAreDropped()
         {
-            ServeFeed(FeedItem("c1", "Critical"), FeedItem("r1", "Recommend"), FeedItem("m1", "Reminder"), FeedItem("old", "Info", 100));
+            ServeFeed(FeedItem("c1", "Critical"), FeedItem("nocategory", "").Replace("<category></category>", ""), FeedItem("r1", "Recommend"), FeedItem("m1", "Reminder"), FeedItem("old", "Info", 100));
             WriteLocal(LocalItem("expired", "Info", "isread=\"true\"", "2020-01-01 10:00"));
 
             Dictionary<string, XmlElement> items = LocalItems();
@@ -113,7 +113,8 @@ namespace MelneVo.Tests
         [Fact]
         public void PendingCriticalUpdateIsFoundAndFinishedByItsLog()
         {
-            WriteLocal(LocalItem("pkg.zip", "Critical", "isread=\"true\" isdownload=\"true\" issetup=\"false\""));
+            WriteLocal(LocalItem("done.zip", "Critical", "isread=\"true\" isdownload=\"true\" issetup=\"true\""),
+                LocalItem("pkg.zip", "Critical", "isread=\"true\" isdownload=\"true\" issetup=\"false\""));
             Assert.Equal("pkg.zip", CheckUpdate.Instance.Update().Guid);
 
             string log = Write("AppData/messagecenter/UpdateFile/pkg.zip/MelneVoUpdate.log", "ResultCode=1");
@@ -141,6 +142,8 @@ namespace MelneVo.Tests
                 Assert.Equal("about r2", controls["lbFullDescription"].Text);
                 Assert.Equal("推荐", controls["lbFullCategory"].Text);
                 Assert.True(controls["pbSetup"].Enabled);
+                Label date = (Label)controls["r22"];
+                Assert.True(date.Width > 20 && date.Right <= date.Parent.Width, date.Bounds + " in " + date.Parent.Size);
             }
         }
 
@@ -207,6 +210,10 @@ namespace MelneVo.Tests
                 Assert.Equal("content of readme.txt", File.ReadAllText(Path.Combine(updateFolder, "pkg", "readme.txt")));
                 Assert.False(File.Exists(Path.Combine(updateFolder, "evil.txt")));
                 Assert.Equal("true", LocalItems()["pkg.zip"].GetAttribute("issetup"));
+
+                File.WriteAllBytes(Path.Combine(updateFolder, "plainguid"), Package());
+                new MelneVoUpdate().Setup("plainguid");
+                Assert.True(File.Exists(Path.Combine(updateFolder, "plainguid")));
 
                 update = new frmProBarUpdate();
                 update.Show();

@@ -120,12 +120,15 @@ namespace MelneVo.MessageCenter
             {
                 unZipDir += "\\";
             }
-            if (!Directory.Exists(unZipDir))
-            {
-                Directory.CreateDirectory(unZipDir);
-            }
             try
             {
+                // Inside the try: a package without an extension names a folder that is the
+                // package file itself, which cannot be created.
+                if (!Directory.Exists(unZipDir))
+                {
+                    Directory.CreateDirectory(unZipDir);
+                }
+
                 // A first pass sums the entry sizes so progress has a total before any file is
                 // written; a total over int range throws and returns false.
                 int totalFile = 0;

@@ -580,7 +580,8 @@ namespace MelneVo.MessageCenter
                                         StreamReader sr = new StreamReader(LogPath);
                                         string LogFile = sr.ReadToEnd();
                                         sr.Close();
-                                        if (LogFile.Substring(LogFile.IndexOf("ResultCode") + 11, 1) != "0")
+                                        int resultCodeIndex = LogFile.IndexOf("ResultCode");
+                                        if (resultCodeIndex < 0 || LogFile.Substring(resultCodeIndex + 11, 1) != "0")
                                             return;
                                         else
                                             Directory.Delete(updateDir, true);
@@ -589,9 +590,8 @@ namespace MelneVo.MessageCenter
                             }
                             node.Attributes[m_IsSetup].Value = "true";
                         }
+                        // Goes on to the next item, so every finished critical update is marked.
                         xmlsetup.Save(localPath);
-                        xmlsetup = null;
-                        return;
                     }
                 }
                 xmlsetup = null;

@@ -64,12 +64,21 @@ namespace MelneVo.MessageCenter
                 foreach (RssItem item in items)
                 {
                     messageitem = new MessageItem();
-                    messageitem.Title = item.Title;
-                    messageitem.Link = item.Link.ToString();
-                    messageitem.Description = item.Description;
-                    messageitem.PubDate = item.PubDate.ToString("yyyy-MM-dd HH:mm");
-                    messageitem.Guid = item.Guid.Name;
-                    messageitem.Category = item.Categories[0].Name;
+                    // An item without a link, guid or category is left out; the rest of the
+                    // feed is kept.
+                    try
+                    {
+                        messageitem.Title = item.Title;
+                        messageitem.Link = item.Link.ToString();
+                        messageitem.Description = item.Description;
+                        messageitem.PubDate = item.PubDate.ToString("yyyy-MM-dd HH:mm");
+                        messageitem.Guid = item.Guid.Name;
+                        messageitem.Category = item.Categories[0].Name;
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
                     if (DateDiff(item.PubDate, DateTime.Now) < 90)
                     {
                         itemList.Add(messageitem);

@@ -842,21 +842,22 @@ namespace MelneVo.MessageCenter
                 LbPubdate.AutoSize = true;
                 ResolutionDPIHelper.IsNeedInitFont = true;
                 LbPubdate.Font = new Font("Microsoft YaHei", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                // Set before the position is worked out from the width the text needs.
+                LbPubdate.Text = messageItem.PubDate;
                 //未使用DPI缩放时按DPI比例修正日期位置
                 if (ResolutionDPIHelper.IsUseDpiScaling())
 	            {
-		            LbPubdate.Location = new Point(pnlTixingItem.Width - LbPubdate.Width-25, 6);
+		            LbPubdate.Location = new Point(pnlTixingItem.Width - LbPubdate.PreferredWidth-25, 6);
 	            }
                 else
                 {
                     // Without DPI scaling the offset is divided by the ratio. At 144 DPI (ratio
                     // 1.5) an offset of 270 becomes 180.
-                    LbPubdate.Location = new Point((int)((pnlTixingItem.Width - LbPubdate.Width - 25) / m_DpiChangePercent), 6);
+                    LbPubdate.Location = new Point((int)((pnlTixingItem.Width - LbPubdate.PreferredWidth - 25) / m_DpiChangePercent), 6);
                 }
                 LbPubdate.ForeColor = Color.White;
                 LbPubdate.BackColor = Color.Transparent;
 
-                LbPubdate.Text = messageItem.PubDate;
                 LbPubdate.Name = messageItem.Guid + 2;
                 LbPubdate.Click += new EventHandler(lbPubDate_Click);
 
