@@ -2,6 +2,7 @@ namespace MelneVo.DAL
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Xml;
     using MelneVo.Helpers;
     using MelneVo.WidgetModel;
@@ -163,7 +164,8 @@ namespace MelneVo.DAL
             }
 
             XmlNodeList nodelist = XmlDoc.GetElementsByTagName(GetWidgetType(widgetType));
-            foreach (System.Xml.XmlElement node in nodelist[0].ChildNodes)
+            // A copy of the children, so removing one does not end the loop.
+            foreach (System.Xml.XmlElement node in nodelist[0].ChildNodes.Cast<System.Xml.XmlElement>().ToList())
             {
                 if (node.GetAttribute(m_Id) == id)
                 {

@@ -41,11 +41,13 @@ namespace MelneVo.EngineCore
             if (!File.Exists(filePath))
                 return "";
 
-            FileStream fs = File.OpenRead(filePath);
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Binder = new SettingValueBinder();
-            string result = bf.Deserialize(fs).ToString();
-            fs.Close();
+            string result;
+            using (FileStream fs = File.OpenRead(filePath))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SettingValueBinder();
+                result = bf.Deserialize(fs).ToString();
+            }
 
             return result;
         }
@@ -60,10 +62,11 @@ namespace MelneVo.EngineCore
             if (!Directory.Exists(m_SettingPath))
                 Directory.CreateDirectory(m_SettingPath);
 
-            FileStream fs = File.OpenWrite(GetSettingFilePath(key));
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Serialize(fs, value);
-            fs.Close();
+            using (FileStream fs = File.OpenWrite(GetSettingFilePath(key)))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Serialize(fs, value);
+            }
         }
 
         public void writeString(string key, string value)

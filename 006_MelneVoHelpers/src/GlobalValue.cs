@@ -93,7 +93,8 @@ namespace MelneVo.Helpers
             PlatformID pid = os.Platform;
             int main = os.Version.Major;
             int sub = os.Version.Minor;
-            if (main == 6)
+            // Windows 7 is 6.1; Vista is 6.0, and 8 and 8.1 are 6.2 and 6.3.
+            if (main == 6 && sub == 1)
             {
                 return true;
             }

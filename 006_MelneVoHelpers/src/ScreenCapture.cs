@@ -33,6 +33,8 @@ namespace MelneVo.Helpers
             BitBlt(dc2, 0, 0, rect.Width, rect.Height, dc1, 0, 0, 13369376);
             g.ReleaseHdc(dc1);
             dstGraph.ReleaseHdc(dc2);
+            dstGraph.Dispose();
+            g.Dispose();
             return screenshot;
         }
 
