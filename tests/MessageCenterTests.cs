@@ -76,7 +76,7 @@ namespace MelneVo.Tests
         [Fact]
         public void FeedIsMergedOnceAndExpiredMessagesAreDropped()
         {
-            ServeFeed(FeedItem("c1", "Critical"), FeedItem("nocategory", "").Replace("<category></category>", ""), FeedItem("r1", "Recommend"), FeedItem("m1", "Reminder"), FeedItem("old", "Info", 100));
+            ServeFeed(FeedItem("c1", "Critical"), FeedItem("nocategory", "").Replace("<category></category>", ""), FeedItem("nolink", "Info").Replace("<link>" + server.Root + "nolink</link>", ""), FeedItem("r1", "Recommend"), FeedItem("m1", "Reminder"), FeedItem("old", "Info", 100));
             WriteLocal(LocalItem("expired", "Info", "isread=\"true\"", "2020-01-01 10:00"));
 
             Dictionary<string, XmlElement> items = LocalItems();

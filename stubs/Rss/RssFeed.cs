@@ -1,7 +1,7 @@
 // Stand-in for the third-party RSS library the message center reads its feed with; no registry
 // serves it. It reads an RSS 2.0 document over http (or from a file) with only the members the
 // message center calls: the feed's channels, a channel's ttl and items, and an item's title,
-// link, description, pubDate, guid and categories.
+// link, description, pubDate, guid and categories. An item's missing link or guid reads as null.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,10 +29,10 @@ namespace Rss
                     RssItem rssItem = new RssItem
                     {
                         Title = Text(item, "title"),
-                        Link = new Uri(Text(item, "link")),
+                        Link = Text(item, "link") == "" ? null : new Uri(Text(item, "link")),
                         Description = Text(item, "description"),
                         PubDate = DateTime.Parse(Text(item, "pubDate"), CultureInfo.InvariantCulture),
-                        Guid = new RssGuid { Name = Text(item, "guid") }
+                        Guid = item.SelectSingleNode("guid") == null ? null : new RssGuid { Name = Text(item, "guid") }
                     };
                     foreach (XmlElement category in item.SelectNodes("category"))
                     {
