@@ -26,7 +26,7 @@ namespace MelneVo.Tests
 
         private static void Place(string id, ChannelTypes type, int row, int col, int rowSpan = 1, int colSpan = 1)
         {
-            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = id, Row = row, Col = col, RowSpan = rowSpan, ColSpan = colSpan, CannelType = (int)type });
+            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = id, Row = row, Col = col, RowSpan = rowSpan, ColSpan = colSpan, ChannelType = (int)type });
         }
 
         private static WebBrowserLauncher[] Launchers(ucDeskPage page)

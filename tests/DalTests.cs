@@ -58,9 +58,9 @@ namespace MelneVo.Tests
             WidgetLayoutService layout = WidgetLayoutService.Instance;
             Assert.Empty(layout.GetWidgetLayouts((int)WidgetType.Video));
 
-            layout.AddWidgetLayout(new WidgetLayoutModel { Id = "v1", Row = 0, Col = 0, RowSpan = 1, ColSpan = 2, CannelType = (int)WidgetType.Video });
-            layout.AddWidgetLayout(new WidgetLayoutModel { Id = "v2", Row = 0, Col = 2, RowSpan = 2, ColSpan = 1, CannelType = (int)WidgetType.Video });
-            layout.AddWidgetLayout(new WidgetLayoutModel { Id = "g1", Row = 1, Col = 1, RowSpan = 1, ColSpan = 1, CannelType = (int)WidgetType.Game });
+            layout.AddWidgetLayout(new WidgetLayoutModel { Id = "v1", Row = 0, Col = 0, RowSpan = 1, ColSpan = 2, ChannelType = (int)WidgetType.Video });
+            layout.AddWidgetLayout(new WidgetLayoutModel { Id = "v2", Row = 0, Col = 2, RowSpan = 2, ColSpan = 1, ChannelType = (int)WidgetType.Video });
+            layout.AddWidgetLayout(new WidgetLayoutModel { Id = "g1", Row = 1, Col = 1, RowSpan = 1, ColSpan = 1, ChannelType = (int)WidgetType.Game });
 
             var video = layout.GetWidgetLayouts((int)WidgetType.Video);
             Assert.Equal(new[] { "v1", "v2" }, video.Select(w => w.Id));
@@ -68,7 +68,7 @@ namespace MelneVo.Tests
             Assert.True(layout.IsWidgetExist("g1"));
             Assert.False(layout.IsWidgetExist("x"));
 
-            layout.UpdateWidgetLayout(new WidgetLayoutModel { Id = "v1", Row = 3, Col = 4, RowSpan = 1, ColSpan = 1, CannelType = (int)WidgetType.Video });
+            layout.UpdateWidgetLayout(new WidgetLayoutModel { Id = "v1", Row = 3, Col = 4, RowSpan = 1, ColSpan = 1, ChannelType = (int)WidgetType.Video });
             Assert.Equal(3, layout.GetWidgetLayouts((int)WidgetType.Video)[0].Row);
 
             layout.DeleteWidgetLayout("v1", (int)WidgetType.Video);

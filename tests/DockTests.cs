@@ -16,7 +16,7 @@ namespace MelneVo.Tests
         {
             WidgetGalleryService.Instance.AddWidgetXmlDoc(new WidgetInfoModel { Id = "g1", Name = "g1", Path = "g1", Width = 130, Height = 150, WidgetType = (int)ChannelTypes.Game });
             Write("WidgetStore/g1/config.xml", "<widget width=\"130\" height=\"150\"><id>g1</id><name>g1</name><icon src=\"icon.png\"/></widget>");
-            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "g1", Row = 0, Col = 0, RowSpan = 1, ColSpan = 1, CannelType = (int)ChannelTypes.Game });
+            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "g1", Row = 0, Col = 0, RowSpan = 1, ColSpan = 1, ChannelType = (int)ChannelTypes.Game });
         }
 
         /// <summary>

@@ -86,8 +86,8 @@ namespace MelneVo.Tests
         public void TileMapFindsTheFirstFreePlaceForASpan()
         {
             int game = (int)WidgetType.Game;
-            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "a", Row = 0, Col = 0, RowSpan = 2, ColSpan = 2, CannelType = game });
-            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "b", Row = 0, Col = 3, RowSpan = 1, ColSpan = 5, CannelType = game });
+            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "a", Row = 0, Col = 0, RowSpan = 2, ColSpan = 2, ChannelType = game });
+            WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "b", Row = 0, Col = 3, RowSpan = 1, ColSpan = 5, ChannelType = game });
             WidgetLayout layout = new WidgetLayout();
             layout.SetWidgetsForTileState(game);
 
@@ -97,13 +97,13 @@ namespace MelneVo.Tests
             Assert.Null(layout.TryAddWidget(9, 1));
             Assert.Null(layout.TryAddWidget(1, 5));
 
-            layout.DeleteWidgetInTileState(new WidgetLayoutModel { Id = "a", Row = 0, Col = 0, RowSpan = 2, ColSpan = 2, CannelType = game });
+            layout.DeleteWidgetInTileState(new WidgetLayoutModel { Id = "a", Row = 0, Col = 0, RowSpan = 2, ColSpan = 2, ChannelType = game });
             Assert.Equal(new[] { 0, 0 }, layout.TryAddWidget(3, 2));
             Assert.Equal(new[] { "b" }, WidgetLayoutService.Instance.GetWidgetLayouts(game).Select(w => w.Id));
 
             for (int row = 0; row < 4; row++)
             {
-                WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "r" + row, Row = row, Col = 0, RowSpan = 1, ColSpan = 8, CannelType = game });
+                WidgetLayoutService.Instance.AddWidgetLayout(new WidgetLayoutModel { Id = "r" + row, Row = row, Col = 0, RowSpan = 1, ColSpan = 8, ChannelType = game });
             }
             layout.SetWidgetsForTileState(game);
             Assert.Null(layout.TryAddWidget(1, 1));

@@ -32,7 +32,7 @@ namespace MelneVo.CustomWebBrowser
                 Col = rowAndCol[1],
                 RowSpan = rowSpan,
                 ColSpan = colSpan,
-                CannelType = channelType
+                ChannelType = channelType
             };
             WidgetLayoutService.Instance.AddWidgetLayout(widgetLayoutModel);
             return widgetLayoutModel;

@@ -101,7 +101,7 @@ namespace MelneVo.DAL
                 return;
             }
              
-            XmlNodeList list = XmlDoc.GetElementsByTagName(GetWidgetType(widgetLayout.CannelType));
+            XmlNodeList list = XmlDoc.GetElementsByTagName(GetWidgetType(widgetLayout.ChannelType));
             System.Xml.XmlElement widget = XmlDoc.CreateElement(m_Widget, "http://widgetservice.example");
 
             widget.SetAttribute(m_Id, widgetLayout.Id);
@@ -128,7 +128,7 @@ namespace MelneVo.DAL
                 return;
             }
 
-            XmlNodeList nodelist = XmlDoc.GetElementsByTagName(GetWidgetType(widgetLayout.CannelType));
+            XmlNodeList nodelist = XmlDoc.GetElementsByTagName(GetWidgetType(widgetLayout.ChannelType));
             foreach (System.Xml.XmlElement node in nodelist[0].ChildNodes)
             {
                 if (node.GetAttribute(m_Id) == widgetLayout.Id)
@@ -226,7 +226,7 @@ namespace MelneVo.DAL
                     widgetLayout.Id = node.GetAttribute(m_Id);
                     widgetLayout.Row = Convert.ToInt32(node.GetAttribute(m_Row));
                     widgetLayout.Col = Convert.ToInt32(node.GetAttribute(m_Col));
-                    widgetLayout.CannelType = channelType;
+                    widgetLayout.ChannelType = channelType;
                     widgetLayout.RowSpan = Convert.ToInt32(node.GetAttribute(m_RowSpan));
                     widgetLayout.ColSpan = Convert.ToInt32(node.GetAttribute(m_ColSpan));
                     widgetLayoutList.Add(widgetLayout);

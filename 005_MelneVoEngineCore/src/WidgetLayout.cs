@@ -91,7 +91,7 @@ namespace MelneVo.EngineCore
                     m_TileState[rowStartIndex, colStartIndex] = 0;
                 }
             }
-            WidgetLayoutService.Instance.DeleteWidgetLayout(widgetLayoutModel.Id, widgetLayoutModel.CannelType);
+            WidgetLayoutService.Instance.DeleteWidgetLayout(widgetLayoutModel.Id, widgetLayoutModel.ChannelType);
         }
     }
 }

@@ -15,6 +15,6 @@ namespace MelneVo.WidgetModel
 
         public int ColSpan { get; set; }
 
-        public int CannelType { get; set; }
+        public int ChannelType { get; set; }
     }
 }
