@@ -672,7 +672,7 @@ namespace MelneVo
         /// </summary>
         private void ToolStripMenuAboutUs_Click(object sender, EventArgs e)
         {
-            var formSystemSetting = new frmAboutChild(MelneVoPathHelper.HtmlAboutUstPath, DesktopDock.trayAboutUsbg);
+            var formSystemSetting = new frmAboutChild(MelneVoPathHelper.HtmlAboutUsPath, DesktopDock.trayAboutUsbg);
             // While the dialog is open, the tray menu is replaced by an empty one and tray clicks
             // are ignored. formSystemSetting_Closing restores both.
             m_IsOpenTray = false;          

@@ -654,7 +654,7 @@ namespace MelneVo.Controls
                 tempDriection = ViewerDriection.LeftUp;
             }
 
-            var graphicsPath = DrawingHelper.GetWidgetViewserBgPath(new Rectangle(wbLauncher.Location.X, wbLauncher.Location.Y, wbLauncher.Width, wbLauncher.Height),
+            var graphicsPath = DrawingHelper.GetWidgetViewerBgPath(new Rectangle(wbLauncher.Location.X, wbLauncher.Location.Y, wbLauncher.Width, wbLauncher.Height),
                 new Rectangle(browser.Location.X, browser.Location.Y, browser.Width, browser.Height), 5, 5, tempDriection);
 
             // Clips the panel to the shape built from both rectangles and the direction, so the
@@ -881,7 +881,7 @@ namespace MelneVo.Controls
                     var wbLauncher = (WebBrowserLauncher)tbLayoutPanel.Controls[i];
                     picBox.Size = wbLauncher.Size;
                     picBox.Margin = new Padding(0);
-                    picBox.Image = ScreenCapture.CaptureWebBrower(wbLauncher.WebBrowser);
+                    picBox.Image = ScreenCapture.CaptureWebBrowser(wbLauncher.WebBrowser);
                     tbPicture.Controls.Add(picBox, wbLauncher.WidgetLayout.Col, wbLauncher.WidgetLayout.Row);
                     tbPicture.SetColumnSpan(picBox, wbLauncher.WidgetLayout.ColSpan);
                     tbPicture.SetRowSpan(picBox, wbLauncher.WidgetLayout.RowSpan);
@@ -1010,7 +1010,7 @@ namespace MelneVo.Controls
 
         private void lbAboutUs_Click(object sender, EventArgs e)
         {
-            var frmAbout = new frmAboutChild(MelneVoPathHelper.HtmlAboutUstPath, DeskPage.trayAboutUsbg)
+            var frmAbout = new frmAboutChild(MelneVoPathHelper.HtmlAboutUsPath, DeskPage.trayAboutUsbg)
             {
                 StartPosition = FormStartPosition.CenterScreen
             };

@@ -16,7 +16,7 @@ namespace MelneVo.Helpers
         public static string WidgetInfoXmlSchemaPath = Path.Combine(BaseDirectory, "WidgetGallery.xsd");
         public static string WidgetLayoutXmlSchemaPath = Path.Combine(BaseDirectory, "WidgetLayout.xsd");
         public static string WidgetConfigXmlSchemaPath = Path.Combine(BaseDirectory, "WidgetConfig.xsd");
-        public static string HtmlAboutUstPath = Path.Combine(BaseDirectory, "AboutUs.html");
+        public static string HtmlAboutUsPath = Path.Combine(BaseDirectory, "AboutUs.html");
         public static string HtmlCopyrightPolicyPath = Path.Combine(BaseDirectory, "CopyrightPolicy.html");
 
         // The local widget server, which serves the widget store.

@@ -23,8 +23,7 @@ namespace MelneVo.Helpers
 
         public static Image CaptureScreen(Control control)
         {
-            Rectangle rect = default(Rectangle);
-            rect = Screen.GetWorkingArea(control);
+            Rectangle rect = Screen.GetWorkingArea(control);
             Graphics g = control.CreateGraphics();//从指定的 System.Windows.Forms.Control 创建 System.Drawing.Graphics
             Image screenshot = new Bitmap(rect.Width, rect.Height, g);
             Graphics dstGraph = Graphics.FromImage(screenshot);
@@ -49,11 +48,10 @@ namespace MelneVo.Helpers
             return bmp;
         }
 
-        public static Image CaptureWebBrower(WebBrowser wb)
+        public static Image CaptureWebBrowser(WebBrowser wb)
         {
             Snapshot snap = new Snapshot();
-            Bitmap bmp = snap.TakeSnapshot(wb.ActiveXInstance, new Rectangle(0, 0, wb.Width, wb.Height));
-            return bmp;
+            return snap.TakeSnapshot(wb.ActiveXInstance, new Rectangle(0, 0, wb.Width, wb.Height));
         }
 
     }

@@ -53,7 +53,7 @@ namespace MelneVo.Helpers
         public static float GetDpi()
         {
             string DpiStr = MelneVo.Helpers.RegistryKeyHelper.GetCurrentUserRegistryKeyFromRoot(@"Control Panel\Desktop\WindowMetrics", "AppliedDPI");
-            return Convert.ToInt32(Convert.ToInt32(DpiStr).ToString("x"), 16);
+            return Convert.ToInt32(DpiStr);
         }
 
         public static float GetDpiPercent()
@@ -79,8 +79,7 @@ namespace MelneVo.Helpers
         public static string GetPSN()
         {
             StringBuilder sb = new StringBuilder();
-            bool b = MID_GetPSN(sb);
-            if (!b)
+            if (!MID_GetPSN(sb))
             {
                 return "";
             }
@@ -90,7 +89,6 @@ namespace MelneVo.Helpers
         public static bool IsWindows7()
         {
             OperatingSystem os = Environment.OSVersion;
-            PlatformID pid = os.Platform;
             int main = os.Version.Major;
             int sub = os.Version.Minor;
             // Windows 7 is 6.1; Vista is 6.0, and 8 and 8.1 are 6.2 and 6.3.

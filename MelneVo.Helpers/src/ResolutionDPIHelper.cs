@@ -16,16 +16,16 @@ namespace MelneVo.Helpers
         {
             if (IsNeedInit)
             {
-                Init(GlobalValue.GetDpi() / 96, GlobalValue.SizePercent, IsNeedZoom());
+                Init(GlobalValue.GetDpi() / GlobalValue.StdDpi, GlobalValue.SizePercent, IsNeedZoom());
                 IsNeedInit = false;
             }
 
             if (IsNeedInitFont)
             {
                 float dpi;
-                if (GlobalValue.GetDpi() > 96.0f)
+                if (GlobalValue.GetDpi() > GlobalValue.StdDpi)
                 {
-                    dpi = (GlobalValue.GetDpi() / 96) *(float)1.3333333333333333;
+                    dpi = (GlobalValue.GetDpi() / GlobalValue.StdDpi) * 1.3333333333333333f;
                 }
                 else
                 {
@@ -80,7 +80,7 @@ namespace MelneVo.Helpers
             {
                 if (!m_IsNeedZoom)
                 {
-                    return new Size(Convert.ToInt32(width), Convert.ToInt32(height));
+                    return new Size(width, height);
                 }
                 else
                 {
@@ -170,7 +170,7 @@ namespace MelneVo.Helpers
 
         public static Size GetFullScreenSize()
         {
-            return (new Size(GlobalValue.WorkingAreaWidth, GlobalValue.WorkingAreaHeight));
+            return new Size(GlobalValue.WorkingAreaWidth, GlobalValue.WorkingAreaHeight);
         }
 
         public static Size GetWorkingArea()
