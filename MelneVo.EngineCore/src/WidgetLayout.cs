@@ -1,19 +1,20 @@
 using System.Collections.Generic;
 using MelneVo.WidgetModel;
 using MelneVo.DAL;
+using MelneVo.Helpers;
 
 namespace MelneVo.EngineCore
 {
     public class WidgetLayout
     {
-        private int[,] m_TileState = new int[4, 8];
+        private int[,] m_TileState = new int[GlobalValue.RowsCount, GlobalValue.ColsCount];
 
 
         public int[] TryAddWidget(int colspan, int rowspan)
         {
-            for (int rowIndex = 0; rowIndex < 4; rowIndex++)
+            for (int rowIndex = 0; rowIndex < GlobalValue.RowsCount; rowIndex++)
             {
-                for (int colIndex = 0; colIndex < 8; colIndex++)
+                for (int colIndex = 0; colIndex < GlobalValue.ColsCount; colIndex++)
                 {
                     if (IsTileCanAdd(rowIndex, colIndex, rowspan, colspan))
                     {
@@ -34,7 +35,7 @@ namespace MelneVo.EngineCore
             {
                 for (int colIndex = column; colIndex < column + colspan; colIndex++)
                 {
-                    if (rowIndex > 3 || colIndex > 7)
+                    if (rowIndex >= GlobalValue.RowsCount || colIndex >= GlobalValue.ColsCount)
                     {
                         return false;
                     }
@@ -72,9 +73,9 @@ namespace MelneVo.EngineCore
         }
         private void ResetTileState()
         {
-            for (int rowIndex = 0; rowIndex < 4; rowIndex++)
+            for (int rowIndex = 0; rowIndex < GlobalValue.RowsCount; rowIndex++)
             {
-                for (int colIndex = 0; colIndex < 8; colIndex++)
+                for (int colIndex = 0; colIndex < GlobalValue.ColsCount; colIndex++)
                 {
                     m_TileState[rowIndex, colIndex] = 0;
                 }
