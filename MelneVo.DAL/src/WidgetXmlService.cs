@@ -76,7 +76,6 @@ namespace MelneVo.DAL
                 return;
             }
 
-            XmlDoc = null;
             XmlDoc = new XmlDocument();
             XmlDoc.XmlResolver = null;
             XmlDoc.Load(Path);

@@ -77,7 +77,7 @@ namespace MelneVo.DAL
         /// <summary>
         /// Load the widget gallery config file
         /// </summary>
-        public void LoadWidgetCalleryConfigFile()
+        public void LoadWidgetGalleryConfigFile()
         {
             LoadXml(MelneVoPathHelper.WidgetInfoXmlPath, MelneVoPathHelper.WidgetInfoXmlSchemaPath);
         }
@@ -88,7 +88,7 @@ namespace MelneVo.DAL
         /// <param name="widgetElement">widget element</param>
         public void AddWidgetXmlDoc(WidgetInfoModel widgetElement)
         {
-            LoadWidgetCalleryConfigFile();
+            LoadWidgetGalleryConfigFile();
             if (XmlDoc == null || widgetElement == null)
             {
                 return;
@@ -119,7 +119,7 @@ namespace MelneVo.DAL
         /// <param name="widgetElement">widget element</param>
         public void UpdateWidgetXmlDoc(WidgetInfoModel widgetElement)
         {
-            LoadWidgetCalleryConfigFile();
+            LoadWidgetGalleryConfigFile();
             if (XmlDoc == null)
             {
                 return;
@@ -152,7 +152,7 @@ namespace MelneVo.DAL
         /// <param name="widgetType">widget type</param>
         public void DeleteWidgetXmlDoc(string id, int widgetType)
         {
-            LoadWidgetCalleryConfigFile();
+            LoadWidgetGalleryConfigFile();
             if (XmlDoc == null)
             {
                 return;
@@ -185,7 +185,7 @@ namespace MelneVo.DAL
         /// <returns>if the widget is exist return the widget infomation</returns>
         private WidgetInfoModel SelectWidget(string id, int widgetType)
         {
-            LoadWidgetCalleryConfigFile();
+            LoadWidgetGalleryConfigFile();
             if (XmlDoc == null)
             {
                 return null;
@@ -253,7 +253,7 @@ namespace MelneVo.DAL
         /// <returns>return widget item list</returns>
         public List<WidgetInfoModel> SelectAllWidget(int widgetType)
         {
-            LoadWidgetCalleryConfigFile();
+            LoadWidgetGalleryConfigFile();
             if (XmlDoc == null)
             {
                 return null;
