@@ -25,7 +25,7 @@ namespace MelneVo.CustomWebBrowser
         /// <summary>
         /// DPI scale relative to 96; at 144 DPI this is 1.5.
         /// </summary>
-        float m_DpiChangePercent = GlobalValue.GetDpi() / (float)(96);
+        float m_DpiChangePercent = GlobalValue.GetDpi() / GlobalValue.StdDpi;
 
         public MainForm()
         {
@@ -42,11 +42,11 @@ namespace MelneVo.CustomWebBrowser
         /// </summary>
         private void _windowManager_OnClosed(object sender, System.EventArgs e)
         {
-            if (this.m_OwnerBrowerControl != null)
+            if (this.m_OwnerBrowserControl != null)
             {
-               this.m_OwnerBrowerControl.WebBrowser.Refresh();
+               this.m_OwnerBrowserControl.WebBrowser.Refresh();
       
-                this.m_OwnerBrowerControl = null;
+                this.m_OwnerBrowserControl = null;
             }
             this.Close();
         }
@@ -118,19 +118,19 @@ namespace MelneVo.CustomWebBrowser
         private void InitCommandButtons()
         {
             btnGoBack.ActiveImage = Resources.goback_active;
-            btnGoBack.NomalImage = Resources.goback;
+            btnGoBack.NormalImage = Resources.goback;
             btnGoBack.OveredImage = Resources.goback_over;
             btnGoBack.Click += new EventHandler(btnGoBack_Click);
             btnPost.ActiveImage = Resources.forward_active;
-            btnPost.NomalImage = Resources.forward;
+            btnPost.NormalImage = Resources.forward;
             btnPost.OveredImage = Resources.forward_over;
             btnPost.Click += new EventHandler(btnPost_Click);
             btnRef.ActiveImage = Resources.reflash_active;
-            btnRef.NomalImage =Resources.reflash;
+            btnRef.NormalImage =Resources.reflash;
             btnRef.OveredImage = Resources.reflash_over;
             btnRef.Click += new EventHandler(btnRef_Click);
             btnStop.ActiveImage = Resources.stop_active;
-            btnStop.NomalImage = Resources.stop;
+            btnStop.NormalImage = Resources.stop;
             btnStop.OveredImage = Resources.stop_over;
             btnStop.Click += new EventHandler(btnStop_Click);
             btnClose.ActiveImage = Resources.close_active;
@@ -366,7 +366,7 @@ namespace MelneVo.CustomWebBrowser
             resources.ApplyResources(this.btnClose, "btnClose");
             this.btnClose.IsEnabled = false;
             this.btnClose.Name = "btnClose";
-            this.btnClose.NomalImage = null;
+            this.btnClose.NormalImage = null;
             this.btnClose.OveredImage = null;
             this.btnClose.TabStop = false;
             // 
@@ -376,7 +376,7 @@ namespace MelneVo.CustomWebBrowser
             resources.ApplyResources(this.btnResize, "btnResize");
             this.btnResize.IsEnabled = false;
             this.btnResize.Name = "btnResize";
-            this.btnResize.NomalImage = null;
+            this.btnResize.NormalImage = null;
             this.btnResize.OveredImage = null;
             this.btnResize.TabStop = false;
             // 
@@ -387,7 +387,7 @@ namespace MelneVo.CustomWebBrowser
             this.btnStop.ForeColor = System.Drawing.Color.Transparent;
             this.btnStop.IsEnabled = false;
             this.btnStop.Name = "btnStop";
-            this.btnStop.NomalImage = null;
+            this.btnStop.NormalImage = null;
             this.btnStop.OveredImage = null;
             this.btnStop.TabStop = false;
             // 
@@ -398,7 +398,7 @@ namespace MelneVo.CustomWebBrowser
             this.btnRef.ForeColor = System.Drawing.Color.Transparent;
             this.btnRef.IsEnabled = false;
             this.btnRef.Name = "btnRef";
-            this.btnRef.NomalImage = null;
+            this.btnRef.NormalImage = null;
             this.btnRef.OveredImage = null;
             this.btnRef.TabStop = false;
             // 
@@ -409,7 +409,7 @@ namespace MelneVo.CustomWebBrowser
             this.btnPost.ForeColor = System.Drawing.Color.Transparent;
             this.btnPost.IsEnabled = false;
             this.btnPost.Name = "btnPost";
-            this.btnPost.NomalImage = null;
+            this.btnPost.NormalImage = null;
             this.btnPost.OveredImage = null;
             this.btnPost.TabStop = false;
             // 
@@ -420,7 +420,7 @@ namespace MelneVo.CustomWebBrowser
             this.btnGoBack.ForeColor = System.Drawing.Color.Transparent;
             this.btnGoBack.IsEnabled = false;
             this.btnGoBack.Name = "btnGoBack";
-            this.btnGoBack.NomalImage = null;
+            this.btnGoBack.NormalImage = null;
             this.btnGoBack.OveredImage = null;
             this.btnGoBack.TabStop = false;
             this.btnGoBack.Tag = "";
@@ -463,18 +463,18 @@ namespace MelneVo.CustomWebBrowser
         private BrowserButton btnPost;
         private BrowserButton btnClose;
         private BrowserButton btnResize;
-        private BrowserControl m_OwnerBrowerControl;
+        private BrowserControl m_OwnerBrowserControl;
         private WindowManager _windowManager;
         /// <summary>
         /// The page in this control is refreshed when the window manager reports it has closed.
         /// </summary>
-        public BrowserControl OwnerBrowerControl
+        public BrowserControl OwnerBrowserControl
         {
             set
             {
-                this.m_OwnerBrowerControl = value;
+                this.m_OwnerBrowserControl = value;
             }
-            get { return this.m_OwnerBrowerControl; }
+            get { return this.m_OwnerBrowserControl; }
         }
     }
 }

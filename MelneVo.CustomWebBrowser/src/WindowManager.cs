@@ -236,7 +236,6 @@ namespace MelneVo.CustomWebBrowser
             WidgetsBroswer wb = this.New();
 
             wb.Navigate(url);
-            url = String.Empty;
         }
 
        

@@ -130,8 +130,8 @@ namespace MelneVo.CustomWebBrowser
         protected Size GetBrowserSizeFromUrl(string queryStr)
         {
             Size browserSize = new Size(0, 0);
-            string widthStr = MelneVoPathHelper.GetUrlQueryString(queryStr, "ilwidth");
-            string heightStr = MelneVoPathHelper.GetUrlQueryString(queryStr, "ilheight");
+            string widthStr = MelneVoPathHelper.GetUrlQueryString(queryStr, GlobalValue.ilWidth);
+            string heightStr = MelneVoPathHelper.GetUrlQueryString(queryStr, GlobalValue.ilHeight);
             // A value that is not a number leaves that side at 0.
             int size;
             if (widthStr != "" && int.TryParse(widthStr, out size))
@@ -198,7 +198,7 @@ namespace MelneVo.CustomWebBrowser
             }
 
             HTMLWindow2 window = (HTMLWindow2)webBrowser.Document.Window.DomWindow;
-            window.execScript("var System = window.external;", "Javascript");
+            window.execScript(GlobalValue.InjectNameSpace, "Javascript");
         }
         protected static MainForm GetMainFormFromControl(System.Windows.Forms.Control control)
         {
@@ -418,7 +418,7 @@ namespace MelneVo.CustomWebBrowser
             set
             {
                 m_IsEnabled = value;
-                this.Image = m_IsEnabled ? m_ActiveImage : m_NomalImage;
+                this.Image = m_IsEnabled ? m_ActiveImage : m_NormalImage;
             }
         }
 
@@ -434,11 +434,11 @@ namespace MelneVo.CustomWebBrowser
             get { return m_OveredImage; }
             set { m_OveredImage = value; }
         }
-        private Image m_NomalImage;
-        public Image NomalImage
+        private Image m_NormalImage;
+        public Image NormalImage
         {
-            get { return m_NomalImage; }
-            set { m_NomalImage = value; }
+            get { return m_NormalImage; }
+            set { m_NormalImage = value; }
         }
        
         protected override void OnMouseEnter(EventArgs e)

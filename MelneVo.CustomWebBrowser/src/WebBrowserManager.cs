@@ -108,7 +108,7 @@ namespace MelneVo.CustomWebBrowser
         public Form CreateMaskForm(Form owner, ChannelTypes channelTypes = ChannelTypes.None)
         { 
             // 如果是打开过的，直接设置到趴上打开。
-            int iIdx = GetWebBrowerInfoIndex(channelTypes);
+            int iIdx = GetWebBrowserInfoIndex(channelTypes);
             // A recorded mask is returned as it is, without being shown again, so each channel
             // keeps a single overlay.
             if (iIdx != -1 && m_lstWebBrowserInfos[iIdx].WebBrowserMask != null)
@@ -143,7 +143,7 @@ namespace MelneVo.CustomWebBrowser
         {
             m_IsNeedRecordBrowserInfo = true;
             // 如果是打开过的，直接设置到趴上打开。
-            int iIdx = GetWebBrowerInfoIndex(channelTypes);
+            int iIdx = GetWebBrowserInfoIndex(channelTypes);
             // A recorded window is reused: the URL opens in a new tab and no second Closing
             // handler is attached.
             if (iIdx != -1 && m_lstWebBrowserInfos[iIdx].WebBrowserForm != null)
@@ -156,7 +156,7 @@ namespace MelneVo.CustomWebBrowser
             }
             MainForm mf = new MainForm();
             // A fixed 911 x 580 window placed at the point returned for centring on the screen.
-            Size size = new Size(911, 580);
+            Size size = new Size(GlobalValue.CustBrowserWidth, GlobalValue.CustBrowserHeight);
             mf.StartPosition = FormStartPosition.Manual;
             mf.Size = size;
             mf.Location = ResolutionDPIHelper.GetCenterScreenPoint(mf.Width,mf.Height);
@@ -182,26 +182,26 @@ namespace MelneVo.CustomWebBrowser
 
         }
 
-        public void ShowWebBrowser(string urlStr, ChannelTypes channelType, BrowserControl ownerbrower = null)
+        public void ShowWebBrowser(string urlStr, ChannelTypes channelType, BrowserControl ownerBrowser = null)
         {
             Form maskForm = CreateMaskForm(ChannelForm, channelType);
 
             MainForm tf = (MainForm)CreateMainForm(maskForm, urlStr, channelType);
             
-            tf.OwnerBrowerControl = ownerbrower;
+            tf.OwnerBrowserControl = ownerBrowser;
 
             // Must come after CreateMainForm, which decides whether this pair is new and should be
             // recorded.
             RecordWebBrowserInfo(maskForm, tf, channelType);
         }
 
-        public void ShowWebBrowser(int width, int height, string urlStr, ChannelTypes channelType, BrowserControl ownerbrower = null)
+        public void ShowWebBrowser(int width, int height, string urlStr, ChannelTypes channelType, BrowserControl ownerBrowser = null)
         {      
             Form maskForm = CreateMaskForm(ChannelForm, channelType);
 
             MainForm tf = (MainForm)CreateMainForm(maskForm, urlStr, channelType);
 
-            tf.OwnerBrowerControl = ownerbrower;
+            tf.OwnerBrowserControl = ownerBrowser;
             // A page that asks for no size (0) keeps the window's own size.
             if (width > 0 && height > 0)
             {
@@ -261,7 +261,7 @@ namespace MelneVo.CustomWebBrowser
 
         private bool IsChannelRecorded(ChannelTypes channelTypes)
         {
-            if (GetWebBrowerInfoIndex(channelTypes)==-1)
+            if (GetWebBrowserInfoIndex(channelTypes)==-1)
             {
                 return false;
             }
@@ -273,7 +273,7 @@ namespace MelneVo.CustomWebBrowser
         /// </summary>
         /// <param name="channelTypes"></param>
         /// <returns></returns>
-        private int GetWebBrowerInfoIndex(ChannelTypes channelTypes)
+        private int GetWebBrowserInfoIndex(ChannelTypes channelTypes)
         {
             // Returns the position of the first entry for the channel, or -1 when the list is
             // empty or has no such entry.
