@@ -31,7 +31,7 @@ namespace MelneVo.Tests
 
         private static WebBrowserLauncher[] Launchers(ucDeskPage page)
         {
-            return page.GetTabLayoutPannel().Controls.OfType<WebBrowserLauncher>().ToArray();
+            return page.GetTabLayoutPanel().Controls.OfType<WebBrowserLauncher>().ToArray();
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace MelneVo.Tests
             using (Form host = new Form())
             {
                 ucDeskPage page = ShowPage(host, ChannelTypes.Game);
-                TableLayoutPanel grid = page.GetTabLayoutPannel();
+                TableLayoutPanel grid = page.GetTabLayoutPanel();
                 WebBrowserLauncher[] launchers = Launchers(page);
                 Assert.Equal(new[] { "g1", "g2" }, launchers.Select(l => l.WidgetInfo.Id));
                 Assert.Equal(new TableLayoutPanelCellPosition(0, 0), grid.GetCellPosition(launchers[0]));
@@ -129,13 +129,13 @@ namespace MelneVo.Tests
 
                 ucWidgetManagerItem[] items = table.Controls.OfType<ucWidgetManagerItem>().ToArray();
                 PictureBox add = Controls(gallery).OfType<PictureBox>().Single(p => p.Name == "picAddToDesk");
-                gallery.Widget_evetWidgetId(items[0]);
+                gallery.Widget_eventWidgetId(items[0]);
                 string[] labels = Controls(gallery).OfType<Label>().Select(l => l.Text).ToArray();
                 Assert.Contains("c00 1.0", labels);
                 Assert.Contains("about c00", labels);
                 Assert.False(add.Visible);
 
-                gallery.Widget_evetWidgetId(items[1]);
+                gallery.Widget_eventWidgetId(items[1]);
                 Assert.True(add.Visible);
                 Answer(() => { typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(add, new object[] { EventArgs.Empty }); return DialogResult.None; }, "确定");
                 Assert.True(WidgetLayoutService.Instance.IsWidgetExist("c01"));

@@ -58,7 +58,7 @@ namespace MelneVo.Controls
             tlpWidgetManager.Visible = false;
             tlpWidgetManager.SuspendLayout();
             this.lblPage.Text = "第 " + m_Page + " 页，共 " + m_PageTotal + " 页";
-            this.lblPage.Location = new Point(Convert.ToInt32(this.palPageBackground.Width - this.lblPage.Width) / 2,
+            this.lblPage.Location = new Point((this.palPageBackground.Width - this.lblPage.Width) / 2,
                  (this.palPageBackground.Height - this.lblPage.Height) / 2);
             if (m_WidgetPage.ChannelType == ChannelTypes.HotSpot)
             {
@@ -110,7 +110,7 @@ namespace MelneVo.Controls
                     }
 
                     // Lets a click on the item update the detail area.
-                    widgetManagerItem.evetWidgetId += new ucWidgetManagerDel(Widget_evetWidgetId);
+                    widgetManagerItem.eventWidgetId += new ucWidgetManagerDel(Widget_eventWidgetId);
 
                     m_WidgetList.Add(widgetManagerItem);
                     // Only the first page goes into the table at load. The rest wait in
@@ -127,7 +127,7 @@ namespace MelneVo.Controls
                     {
                         m_PageTotal = m_WidgetList.Count / m_ItemTotal + 1;
                         this.lblPage.Text = "第 " + m_Page + " 页，共 " + m_PageTotal + " 页";
-                        this.lblPage.Location = new Point(Convert.ToInt32(this.palPageBackground.Width - this.lblPage.Width) / 2,
+                        this.lblPage.Location = new Point((this.palPageBackground.Width - this.lblPage.Width) / 2,
                             (this.palPageBackground.Height - this.lblPage.Height) / 2);
                     }
                 }
@@ -148,7 +148,7 @@ namespace MelneVo.Controls
             // Sizing runs after loading. The page label is then centred again because the panel
             // and font have changed.
             AdaptResolution();
-            this.lblPage.Location = new Point(Convert.ToInt32(this.palPageBackground.Width - this.lblPage.Width) / 2,
+            this.lblPage.Location = new Point((this.palPageBackground.Width - this.lblPage.Width) / 2,
                    (this.palPageBackground.Height - this.lblPage.Height) / 2);
         }
 
@@ -191,7 +191,7 @@ namespace MelneVo.Controls
         /// <summary>
         /// Handles a click on an item: moves the selection and fills the detail area.
         /// </summary>
-        public void Widget_evetWidgetId(ucWidgetManagerItem WidgetItem)
+        public void Widget_eventWidgetId(ucWidgetManagerItem WidgetItem)
         {
             if (m_OldSelect != null)
             {
@@ -230,7 +230,7 @@ namespace MelneVo.Controls
                 DisposeSelectItem();
                 m_Page--;
                 this.lblPage.Text = "第 " + m_Page + " 页，共 " + m_PageTotal + " 页";
-                this.lblPage.Location = new Point(Convert.ToInt32(this.palPageBackground.Width - this.lblPage.Width) / 2,
+                this.lblPage.Location = new Point((this.palPageBackground.Width - this.lblPage.Width) / 2,
                     (this.palPageBackground.Height - this.lblPage.Height) / 2);
                 tlpWidgetManager.Controls.Clear();
                 // Always adds twelve. Every page before the last is full, so index (m_Page - 1) *
@@ -276,7 +276,7 @@ namespace MelneVo.Controls
                 // number.
                 m_Page++;
                 this.lblPage.Text = "第 " + m_Page + " 页，共 " + m_PageTotal + " 页";
-                this.lblPage.Location = new Point(Convert.ToInt32(this.palPageBackground.Width - this.lblPage.Width) / 2,
+                this.lblPage.Location = new Point((this.palPageBackground.Width - this.lblPage.Width) / 2,
                     (this.palPageBackground.Height - this.lblPage.Height) / 2);
             }
             picEnabled();

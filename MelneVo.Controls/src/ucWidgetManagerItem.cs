@@ -17,7 +17,7 @@ namespace MelneVo.Controls
     {
         #region 属性
 
-        public event ucWidgetManagerDel evetWidgetId;
+        public event ucWidgetManagerDel eventWidgetId;
 
         /// <summary>
         /// The default icon stays in place unless a readable icon is listed in the widget's config.
@@ -52,7 +52,7 @@ namespace MelneVo.Controls
             picWidgetIco.Location = new System.Drawing.Point((this.Width - picWidgetIco.Width)/2, this.Height /10);
 
             lblWidgetName.Font=
-                ResolutionDPIHelper.GetTransFont((float)10);
+                ResolutionDPIHelper.GetTransFont(10f);
         }
 
         /// <summary>
@@ -70,8 +70,7 @@ namespace MelneVo.Controls
                 // With no config, the tile keeps its default state and an empty label.
                 if (config != null)
                 {
-                    string name = "";
-                    name = config.Name;
+                    string name = config.Name;
                     m_WidgetName = config.Name;
                     m_Id = config.Id;
                     m_Version = config.Version;
@@ -103,7 +102,7 @@ namespace MelneVo.Controls
 
                         // The label is AutoSize, so its Width already fits the new text. This
                         // centres it 2 px below the icon.
-                        lblWidgetName.Location = new System.Drawing.Point(Convert.ToInt32(this.Width - lblWidgetName.Width) / 2, picWidgetIco.Location.Y + picWidgetIco.Height + 2);
+                        lblWidgetName.Location = new System.Drawing.Point((this.Width - lblWidgetName.Width) / 2, picWidgetIco.Location.Y + picWidgetIco.Height + 2);
                     }
             }
         }
@@ -167,7 +166,7 @@ namespace MelneVo.Controls
             this.BackgroundImage =new  Bitmap(WidgetManager.SelectItemWidget);
             // Raised with no null check, so a handler must be attached before the tile can be
             // clicked.
-            this.evetWidgetId(this);
+            this.eventWidgetId(this);
         }
     }
 }

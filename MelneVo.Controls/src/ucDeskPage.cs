@@ -34,7 +34,7 @@ namespace MelneVo.Controls
         /// </summary>
         private const float m_NorDpi = 96f;
         private float m_CurDpi = GlobalValue.GetDpi();//获取当前dpi
-        private float m_DpiChangePercent = GlobalValue.GetDpi() / 96f;
+        private float m_DpiChangePercent = GlobalValue.GetDpi() / m_NorDpi;
 
         private WebBrowserLauncher m_WbFlyoutLauncher;
         private BrowserControl m_WidgetViewer;
@@ -42,8 +42,8 @@ namespace MelneVo.Controls
 
         private string m_TempWidgetPath;
 
-        private int m_WbShowSetingX;
-        private int m_WbShowSetingY;
+        private int m_WbShowSettingX;
+        private int m_WbShowSettingY;
         private Panel pnlBG;
         private ucSearchBar ucSearchBar;
 
@@ -55,7 +55,7 @@ namespace MelneVo.Controls
 
         private bool m_IsNotClosed;
         private Timer m_Timer;
-        private bool IsComplated;
+        private bool IsCompleted;
         #endregion
 
 
@@ -139,7 +139,7 @@ namespace MelneVo.Controls
             InitializeComponent();
             // The search bar has to exist before AdaptResolution, which positions it by its own
             // size.
-            InitSerchBar(channelType);
+            InitSearchBar(channelType);
             InitDropList();
             this.AdaptResolution();   //窗体初始化时调用
 
@@ -191,7 +191,7 @@ namespace MelneVo.Controls
         {
         }
 
-        private void InitSerchBar(ChannelTypes channelType)
+        private void InitSearchBar(ChannelTypes channelType)
         {
             this.ucSearchBar = new ucSearchBar(channelType)
             {
@@ -226,12 +226,12 @@ namespace MelneVo.Controls
         /// <summary>
         /// Lays the page out from 1366×768 reference numbers through ResolutionDPIHelper. The grid
         /// is 8 columns of 12.5% and 4 rows of 25%, so at 1120×640 each cell is 140×160.
-        /// IsComplated is set last, so AutoAdapt does nothing until this has run once.
+        /// IsCompleted is set last, so AutoAdapt does nothing until this has run once.
         /// </summary>
         public void AdaptResolution()//根据当前屏幕的分辨率设置控件的大小和位置
         {
             ResolutionDPIHelper.IsNeedInit = true;
-            this.Size = ResolutionDPIHelper.GetTransSize(1366, 768);
+            this.Size = ResolutionDPIHelper.GetTransSize(GlobalValue.StdScreenWidth, GlobalValue.StdScreenHeight);
             this.Location = ResolutionDPIHelper.GetCenterScreenPoint(this.Width, this.Height);
             tbLayoutPanel.BackgroundImage = DeskPage.tblayoutBG;
             tbLayoutPanel.Size = ResolutionDPIHelper.GetTransSize(1120, 640);
@@ -257,7 +257,7 @@ namespace MelneVo.Controls
             lbContactUs.Font = tempFont;
             lbCopyRight.Font = tempFont;
             lbExit.Font = tempFont;
-            IsComplated = true;
+            IsCompleted = true;
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace MelneVo.Controls
         /// </summary>
         public void AutoAdapt()
         {
-            if (IsComplated)
+            if (IsCompleted)
             {
                 if (m_WbFlyoutLauncher != null)
                 {
@@ -280,7 +280,7 @@ namespace MelneVo.Controls
                 Visible = false;
                 Controls.Remove(ucSearchBar);
                 ucSearchBar.Dispose();
-                this.InitSerchBar(ChannelType);
+                this.InitSearchBar(ChannelType);
                 this.AdaptResolution();
 
                 pnlBG.Location = tbLayoutPanel.Location;
@@ -413,7 +413,6 @@ namespace MelneVo.Controls
                     MelneVoPathHelper.WidgetStorePath,
                     widgetInfo.Path);
                 wbLauncher.WidgetConfig = WidgetConfigService.Instance.GetWidgetConfig(path);
-                path = string.Empty;
                 wbLauncher.Location = new Point(0, 0);
                 wbLauncher.IsInjectScript = true;
                 wbLauncher.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
@@ -550,18 +549,18 @@ namespace MelneVo.Controls
             catch
             {
             }
-            var wandth = widgetInfo.Width;
+            var width = widgetInfo.Width;
             var height = widgetInfo.Height;
             if (widgetConfigModel != null)
             {
                 switch (this.m_WidgetViewType)
                 {
                     case WidgetViewTypes.Settings:
-                        wandth = widgetConfigModel.SettingSize.Width;
+                        width = widgetConfigModel.SettingSize.Width;
                         height = widgetConfigModel.SettingSize.Height;
                         break;
                     case WidgetViewTypes.Flyout:
-                        wandth = widgetConfigModel.FlyoutSize.Width;
+                        width = widgetConfigModel.FlyoutSize.Width;
                         height = widgetConfigModel.FlyoutSize.Height;
                         break;
                 }
@@ -570,15 +569,15 @@ namespace MelneVo.Controls
             {
                 IsInjectScript = true,
                 ChannelType = ChannelType,
-                Width = wandth,
+                Width = width,
                 Height = height
             };
             m_WidgetViewer.SetApiObject(m_WbFlyoutLauncher.ApiObject);
             m_WidgetViewer.SetUrl(MelneVoPathHelper.WidgetServerRoot + "/" + widgetInfo.Path + "/" + view);
             // Screen position of the launcher, found by adding the launcher, grid and page
             // offsets. Y is raised by 20, and ShowWidgetView adds it back.
-            m_WbShowSetingX = m_WbFlyoutLauncher.Location.X + tbLayoutPanel.Location.X + this.Location.X;
-            m_WbShowSetingY = m_WbFlyoutLauncher.Location.Y + tbLayoutPanel.Location.Y + Location.Y - 20;
+            m_WbShowSettingX = m_WbFlyoutLauncher.Location.X + tbLayoutPanel.Location.X + this.Location.X;
+            m_WbShowSettingY = m_WbFlyoutLauncher.Location.Y + tbLayoutPanel.Location.Y + Location.Y - 20;
         }
 
         /// <summary>
@@ -591,7 +590,7 @@ namespace MelneVo.Controls
         public void ShowWidgetView(BrowserControl browser, WebBrowserLauncher wbLauncher)
         {
             m_IsNotClosed = true;
-            this.m_pbxDeskPage = GetMainForm(wbLauncher);
+            this.m_pbxDeskPage = GetDeskPictureBox(wbLauncher);
 
             this.ShowMask(m_pbxDeskPage);
             this.m_pnlWidgetViewer = new Panel
@@ -612,13 +611,13 @@ namespace MelneVo.Controls
             m_pnlWidgetViewer.Size = new Size(wbLauncher.Width + browser.Width + 40, Math.Max(wbLauncher.Height, browser.Height) + 40);
             browser.WebBrowser.DocumentCompleted += WebBrowser_DocumentCompleted;
 
-            var tempDriection = ViewerDriection.RightDown;
+            var direction = ViewerDriection.RightDown;
             wbLauncher.Location = new Point(15, 15);
             browser.Location = new Point(wbLauncher.Width + 15 + 10, 15);
 
             // Subtracting 15 lines the launcher, drawn at (15,15) inside the panel, up with its
             // on-screen spot. Adding 20 cancels the 20 taken off the Y value in GetViewControl.
-            m_pnlWidgetViewer.Location = new Point(m_WbShowSetingX - 15, m_WbShowSetingY - 15 + 20);
+            m_pnlWidgetViewer.Location = new Point(m_WbShowSettingX - 15, m_WbShowSettingY - 15 + 20);
 
             int tempCount = 0;
 
@@ -629,8 +628,8 @@ namespace MelneVo.Controls
             {
                 wbLauncher.Location = new Point(browser.Width + 15 + 10, 15);
                 browser.Location = new Point(15, 15);
-                m_pnlWidgetViewer.Location = new Point(m_WbShowSetingX - 15 - browser.Width - 10, m_WbShowSetingY - 15 + 20);
-                tempDriection = ViewerDriection.LeftDown;
+                m_pnlWidgetViewer.Location = new Point(m_WbShowSettingX - 15 - browser.Width - 10, m_WbShowSettingY - 15 + 20);
+                direction = ViewerDriection.LeftDown;
                 tempCount++;
             }
 
@@ -643,7 +642,7 @@ namespace MelneVo.Controls
                 browser.Location = new Point(browser.Location.X, browser.Location.Y);
                 m_pnlWidgetViewer.Location = new Point(m_pnlWidgetViewer.Location.X, m_pnlWidgetViewer.Location.Y + wbLauncher.Height - m_pnlWidgetViewer.Height + 20 + 20);
 
-                tempDriection = ViewerDriection.RightUp;
+                direction = ViewerDriection.RightUp;
 
                 tempCount++;
             }
@@ -651,11 +650,11 @@ namespace MelneVo.Controls
             // Both flips applied, so the bubble shape must point up and to the left.
             if (tempCount == 2)
             {
-                tempDriection = ViewerDriection.LeftUp;
+                direction = ViewerDriection.LeftUp;
             }
 
             var graphicsPath = DrawingHelper.GetWidgetViewerBgPath(new Rectangle(wbLauncher.Location.X, wbLauncher.Location.Y, wbLauncher.Width, wbLauncher.Height),
-                new Rectangle(browser.Location.X, browser.Location.Y, browser.Width, browser.Height), 5, 5, tempDriection);
+                new Rectangle(browser.Location.X, browser.Location.Y, browser.Width, browser.Height), 5, 5, direction);
 
             // Clips the panel to the shape built from both rectangles and the direction, so the
             // final positions must be set before this line.
@@ -785,7 +784,7 @@ namespace MelneVo.Controls
         /// Returns the nearest PictureBox, which may be the control itself, or null if there is
         /// none.
         /// </summary>
-        protected static PictureBox GetMainForm(Control control)
+        protected static PictureBox GetDeskPictureBox(Control control)
         {
             while (control != null)
             {
@@ -908,11 +907,10 @@ namespace MelneVo.Controls
         }
         #endregion
 
-        public TableLayoutPanel GetTabLayoutPannel()
+        public TableLayoutPanel GetTabLayoutPanel()
         {
-            int idtPannel = this.Controls.GetChildIndex((TableLayoutPanel)tbLayoutPanel);
-            var tabLy = (TableLayoutPanel)this.Controls[idtPannel];
-            return tabLy;
+            int idtPanel = this.Controls.GetChildIndex(tbLayoutPanel);
+            return (TableLayoutPanel)this.Controls[idtPanel];
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace MelneVo.Controls.SystemTray
         /// <summary>
         /// dpi变化的倍数
         /// </summary>
-        private float m_DpiChangePercent = GlobalValue.GetDpi() / 96f;
+        private float m_DpiChangePercent = GlobalValue.GetDpi() / GlobalValue.StdDpi;
 
         private string UrlPath = string.Empty;
         /// <summary>
@@ -48,7 +48,7 @@ namespace MelneVo.Controls.SystemTray
             this.webB_Copyright.Navigate(this.UrlPath);
             this.webB_Copyright.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webB_Copyright_DocumentCompleted);
             // Clips the form to a rounded rectangle with radius 18 at its current size.
-            this.RetRegion();
+            this.ResetRegion();
         }
 
         private void webB_Copyright_DocumentCompleted(Object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -95,7 +95,7 @@ namespace MelneVo.Controls.SystemTray
             }
         }
 
-        private void RetRegion()
+        private void ResetRegion()
         {
             System.Drawing.Drawing2D.GraphicsPath pa = DrawingHelper.GetRoundedRectPath4(new Rectangle(0, 0, this.Width, this.Height), 18);
             this.Region = new Region(pa);
@@ -105,7 +105,7 @@ namespace MelneVo.Controls.SystemTray
         protected override void OnResize(EventArgs e)
         {
             // Rebuilt on every resize so the rounded clip always matches the current bounds.
-            this.RetRegion();
+            this.ResetRegion();
             base.OnResize(e);
         }
 
