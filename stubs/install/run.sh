@@ -16,7 +16,7 @@ feed=${TMPDIR:-/tmp}/melnevo-feed
 
 dotnet build MelneVo.slnx -v q -nologo > /dev/null
 mkdir -p "$install/messagecenter" "$feed"
-cp -r 001_MelneVo/bin/Debug/net48/. "$install/"
+cp -r MelneVo/bin/Debug/net48/. "$install/"
 cp -r stubs/install/WidgetStore stubs/install/WidgetGallery.xml stubs/install/WidgetLayout.xml "$install/"
 for widget in "$install"/WidgetStore/*/; do cp art/placeholder.png "$widget/icon.png"; done
 cp -r 007_MelneVo/src/MessageCenter/bin/Debug/net48/. "$install/messagecenter/"

@@ -113,11 +113,7 @@ namespace MelneVo
         {
             if (e.Button == MouseButtons.Left)
             {
-                int xOffset;
-                int yOffset;
-                xOffset = -e.X;
-                yOffset = -e.Y;
-                m_MouseOffset = new Point(xOffset, yOffset);
+                m_MouseOffset = new Point(-e.X, -e.Y);
                 m_IsMouseDown = true;
             }
         }
@@ -136,14 +132,11 @@ namespace MelneVo
             // it.
             m_IsMouseDown = false;
         }
-        private
-
-        void HalfTransparentForm_Resize(object sender, EventArgs e)
+        private void HalfTransparentForm_Resize(object sender, EventArgs e)
         {
         }
 
-        void
-HalfTransparentForm_LocationChanged(object sender, EventArgs e)
+        void HalfTransparentForm_LocationChanged(object sender, EventArgs e)
         {
             if (childForm != null)
             {

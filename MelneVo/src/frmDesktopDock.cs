@@ -61,7 +61,7 @@ namespace MelneVo
         /// <summary>
         /// 96 DPI is the 100% baseline. For example, 120 DPI gives 1.25.
         /// </summary>
-        float m_DpiChangePercent = GlobalValue.GetDpi() / 96f;//dpi变化比例
+        float m_DpiChangePercent = GlobalValue.GetDpi() / GlobalValue.StdDpi;//dpi变化比例
 
         /// <summary>
         /// 托盘菜单是否可用
@@ -135,8 +135,8 @@ namespace MelneVo
         {
             // Clears every button first, pic_Window included, so at most one stays checked. An
             // unknown name, or SetSys, leaves none checked.
-            RecoverBttonState();
-            // The channel-to-button pairing must match the ChanelType set in InitPicBottons, not
+            RecoverButtonState();
+            // The channel-to-button pairing must match the ChannelType set in InitPicButtons, not
             // the control names. For example, Community goes to picSix and LifeNet goes to
             // pic_Life.
             if (channeltype == ChannelTypes.HotSpot.ToString())
@@ -180,7 +180,7 @@ namespace MelneVo
         /// <summary>
         /// 恢复所有按钮为非选中状态
         /// </summary>
-        public void RecoverBttonState()
+        public void RecoverButtonState()
         {
             picHot.IsChecked = false;
             pic_Window.IsChecked = false;
@@ -211,12 +211,12 @@ namespace MelneVo
             }
 
             //初始化按钮
-            InitPicBottons();
+            InitPicButtons();
 
             //调整窗体位置
             Location = ResolutionDPIHelper.GetCenterScreenX(Width, 5);
 
-            // Matches pic_Window, which InitPicBottons has just marked as checked.
+            // Matches pic_Window, which InitPicButtons has just marked as checked.
             pic_Window.Image = DesktopDock.windows_c;
             GlobalValue.SizePercent = GlobalValue.GetSizePercent();
 
@@ -241,26 +241,26 @@ namespace MelneVo
         /// <summary>
         /// 系统入口界面按钮
         /// </summary>
-        private void InitPicBottons()
+        private void InitPicButtons()
         {
             //Tip
             var toolTip = new ToolTip();
             // This ToolTip is not added to components.
             toolTip.ShowAlways = true;
-            toolTip.SetToolTip(pic_Window, "Windows桌面");
-            toolTip.SetToolTip(picHot, "热点桌面");
-            toolTip.SetToolTip(pic_Music, "影音桌面");
-            toolTip.SetToolTip(pic_Game, "游戏桌面");
-            toolTip.SetToolTip(pic_Book, "阅读桌面");
-            toolTip.SetToolTip(pic_Life, "生活桌面");
-            toolTip.SetToolTip(picSix, "云应用桌面");
+            toolTip.SetToolTip(pic_Window, GlobalValue.DeskWindows);
+            toolTip.SetToolTip(picHot, GlobalValue.DeskHot);
+            toolTip.SetToolTip(pic_Music, GlobalValue.DeskMusic);
+            toolTip.SetToolTip(pic_Game, GlobalValue.DeskGame);
+            toolTip.SetToolTip(pic_Book, GlobalValue.DeskBook);
+            toolTip.SetToolTip(pic_Life, GlobalValue.DeskLife);
+            toolTip.SetToolTip(picSix, GlobalValue.DeskCloud);
 
             //Windows按钮
             pic_Window.NomalImage = DesktopDock.windows_n;
             pic_Window.MouserOverImage = DesktopDock.windows_h;
             pic_Window.CheckedImage = DesktopDock.windows_c;
             pic_Window.IsChecked = true;
-            pic_Window.ChanelType = ChannelTypes.SystemDesktop;
+            pic_Window.ChannelType = ChannelTypes.SystemDesktop;
             pic_Window.IsGoWindowIcon = true;
 
             //热点按钮
@@ -268,14 +268,14 @@ namespace MelneVo
             picHot.MouserOverImage = DesktopDock.Hot_h;
             picHot.CheckedImage = DesktopDock.Hot_c;
             picHot.IsChecked = false;
-            picHot.ChanelType = ChannelTypes.HotSpot;
+            picHot.ChannelType = ChannelTypes.HotSpot;
 
             //音乐按钮
             pic_Music.NomalImage = DesktopDock.Music_n;
             pic_Music.MouserOverImage = DesktopDock.Music_h;
             pic_Music.CheckedImage = DesktopDock.Music_c;
             pic_Music.IsChecked = false;
-            pic_Music.ChanelType = ChannelTypes.Media;
+            pic_Music.ChannelType = ChannelTypes.Media;
 
             //游戏按钮
             picSix.NomalImage = DesktopDock.Game_n;
@@ -284,28 +284,28 @@ namespace MelneVo
             picSix.IsChecked = false;
             // CheckAndOpenForms relies on this pairing, so picSix must keep
             // ChannelTypes.Community.
-            picSix.ChanelType = ChannelTypes.Community;
+            picSix.ChannelType = ChannelTypes.Community;
 
             //应用图标
             pic_Game.NomalImage = DesktopDock.Read_n;
             pic_Game.MouserOverImage = DesktopDock.Read_h;
             pic_Game.CheckedImage = DesktopDock.Read_c;
             pic_Game.IsChecked = false;
-            pic_Game.ChanelType = ChannelTypes.Game;
+            pic_Game.ChannelType = ChannelTypes.Game;
 
             //新闻图标
             pic_Book.NomalImage = DesktopDock.Life_n;
             pic_Book.MouserOverImage = DesktopDock.Life_h;
             pic_Book.CheckedImage = DesktopDock.Life_c;
             pic_Book.IsChecked = false;
-            pic_Book.ChanelType = ChannelTypes.Read;
+            pic_Book.ChannelType = ChannelTypes.Read;
 
             //概述图标
             pic_Life.NomalImage = DesktopDock._6_n;
             pic_Life.MouserOverImage = DesktopDock._6_h;
             pic_Life.CheckedImage = DesktopDock._6_c;
             pic_Life.IsChecked = false;
-            pic_Life.ChanelType = ChannelTypes.LifeNet;
+            pic_Life.ChannelType = ChannelTypes.LifeNet;
         }
 
 
@@ -314,7 +314,7 @@ namespace MelneVo
         {
 
             //显示设置改变时，重新调整系统桌面位置
-            if (0x7E == m.Msg) //WM_DISPLAYCHANGE
+            if (GlobalValue.WM_DISPLAYCHANGE == m.Msg)
             {
                 //取得分辦率修改状態
                 ResolutionDPIHelper.IsNeedInit = true;
@@ -410,7 +410,7 @@ namespace MelneVo
 
                         if (inf.WebBrowserForm.WindowState == FormWindowState.Maximized)
                         {
-                            inf.WebBrowserForm.Size = new Size(911, 580);//解决LAYOUT窗体逻辑有问题
+                            inf.WebBrowserForm.Size = new Size(GlobalValue.CustBrowserWidth, GlobalValue.CustBrowserHeight);//解决LAYOUT窗体逻辑有问题
                         }
 
                         inf.WebBrowserForm.Location = ResolutionDPIHelper.GetCenterScreenPoint(inf.WebBrowserForm.Width, inf.WebBrowserForm.Height);
@@ -441,7 +441,7 @@ namespace MelneVo
             //切换系统桌面
             //如果上次是启动窗体是系统桌面那么要调用热点通道“看这里”
             //初始化按钮为非选中状态
-            RecoverBttonState();
+            RecoverButtonState();
             picHot.IsChecked = true;
             this.GoChannel(ChannelTypes.HotSpot);
 
@@ -490,12 +490,12 @@ namespace MelneVo
                 // nothing happens.
                 if (ChannelManager.Instance.CurChannel == null)
                 {
-                    fc = ChannelManager.Instance.GetChanel(channelType);
+                    fc = ChannelManager.Instance.GetChannel(channelType);
                     ChannelManager.Instance.FirstSwitch(fc);//开始切换代码
                 }
                 else if (ChannelManager.Instance.CurChannel.ChannelIndex != channelType)
                 {
-                    Channel mc = ChannelManager.Instance.GetChanel(channelType);
+                    Channel mc = ChannelManager.Instance.GetChannel(channelType);
                     ChannelManager.Instance.MoreChannelSwitch(mc);//开始切换代码
                 }
             }
@@ -524,10 +524,7 @@ namespace MelneVo
                 // The negated client position of the grab point, so adding it to the screen cursor
                 // gives the form's top-left corner. For example, a grab at (40,10) with the cursor
                 // at (500,300) places the form at (460,290).
-                int xOffset = -e.X ;
-                int yOffset = -e.Y ;
-               
-                m_MouseOffset = new Point(xOffset, yOffset);
+                m_MouseOffset = new Point(-e.X, -e.Y);
                 m_IsMouseDown = true;
             }
         }
@@ -744,19 +741,19 @@ namespace MelneVo
         //切换Online模式
         private void ToolStripMenuNormal_Click(object sender, EventArgs e)
         {
-            ChangeVidgetsMode(false);
+            ChangeWidgetsMode(false);
         }
 
         //切换Offline模式
         private void ToolStripMenuOffline_Click(object sender, EventArgs e)
         {
-            ChangeVidgetsMode(true);
+            ChangeWidgetsMode(true);
         }
 
         /// <summary>
         /// 切换Widget模式
         /// </summary>
-        private void ChangeVidgetsMode(bool IsOffline)
+        private void ChangeWidgetsMode(bool IsOffline)
         {
             
             if (IsOffline)
@@ -856,10 +853,7 @@ namespace MelneVo
                 // Subtracts the logo's own location so the offset is relative to the form. For
                 // example, with the logo at (15,5) and a grab at (10,8) inside it, the offset is
                 // (-25,-13).
-                int xOffset = -e.X - pic_Logo.Location.X;
-                int yOffset = -e.Y-pic_Logo.Location.Y;
-               
-                m_MouseOffset = new Point(xOffset, yOffset);
+                m_MouseOffset = new Point(-e.X - pic_Logo.Location.X, -e.Y - pic_Logo.Location.Y);
                 m_IsMouseDown = true;
             }
         }

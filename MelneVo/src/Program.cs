@@ -41,7 +41,7 @@ namespace MelneVo
         /// <summary>
         /// Scale factor against the 96 dpi baseline; for example, 120 dpi gives 1.25.
         /// </summary>
-        private static float m_DpiChangePercent = GlobalValue.GetDpi() / 96f;
+        private static float m_DpiChangePercent = GlobalValue.GetDpi() / GlobalValue.StdDpi;
 
 
         [STAThread]

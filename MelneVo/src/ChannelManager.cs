@@ -118,13 +118,13 @@ namespace MelneVo
             // The step values scale with the working-area width. At 1920 pixels they are 12 and
             // 96.
             m_AnimationHelper = new FormAnimation(30, GlobalValue.WorkingAreaWidth / 160, 2, GlobalValue.WorkingAreaWidth / 20);
-            m_AnimationHelper.SwithEndShowHotTodayForm += new FormAnimation.ShowHotTodayForm(m_AnimationHelper_SwithEndShowHotTodayForm);
+            m_AnimationHelper.SwitchEndShowHotTodayForm += new FormAnimation.ShowHotTodayForm(m_AnimationHelper_SwitchEndShowHotTodayForm);
         }
 
         /// <summary>
         /// 频道动画结束时显示热点网页
         /// </summary>
-        private void m_AnimationHelper_SwithEndShowHotTodayForm(object sender, string url)
+        private void m_AnimationHelper_SwitchEndShowHotTodayForm(object sender, string url)
         {
             // The flag limits this to one browser open per frmHotTodayStar call. The stored URL is
             // used, not the event's argument.
@@ -145,7 +145,7 @@ namespace MelneVo
         /// <summary>
         /// 返回一个频道
         /// </summary>
-        public Channel GetChanel(ChannelTypes index)
+        public Channel GetChannel(ChannelTypes index)
         {
             Channel retChannel = new Channel()
                                 {
@@ -277,7 +277,7 @@ namespace MelneVo
         /// </summary>
         public void frmHotTodayStar(string url)
         {
-            Channel _HotTodayChannel = this.GetChanel(ChannelTypes.None);
+            Channel _HotTodayChannel = this.GetChannel(ChannelTypes.None);
             this.FirstSwitch(_HotTodayChannel);
             // The flag and URL are read when the slide-in animation raises its end event.
             m_IsHotSpotVisible = true;

@@ -8,14 +8,14 @@ namespace MelneVo {
     public class DockButton : MelneVo.EngineCore.ImageButton {
 
         private bool m_IsGoWindowIcon;
-        private MelneVo.Helpers.ChannelTypes m_ChanelType;
+        private MelneVo.Helpers.ChannelTypes m_ChannelType;
 
         /// <summary>
         /// 频道类型
         /// </summary>
-        public MelneVo.Helpers.ChannelTypes ChanelType {
-            get { return m_ChanelType; }
-            set { m_ChanelType = value; }
+        public MelneVo.Helpers.ChannelTypes ChannelType {
+            get { return m_ChannelType; }
+            set { m_ChannelType = value; }
         }
 
         /// <summary>
@@ -32,12 +32,12 @@ namespace MelneVo {
         protected override void OnMouseClick(MouseEventArgs e) {
             // The dock reset runs before this button is checked, so this button ends up checked
             // once the reset is done.
-            ChannelManager.Instance.DeskTopDock.RecoverBttonState();
+            ChannelManager.Instance.DeskTopDock.RecoverButtonState();
             this.IsChecked = true;
 
             // The channel switch starts only after the checked state is set. The window flag
             // decides how the channel opens.
-            ChannelManager.Instance.DeskTopDock.GoChannel(m_ChanelType, m_IsGoWindowIcon);
+            ChannelManager.Instance.DeskTopDock.GoChannel(m_ChannelType, m_IsGoWindowIcon);
             
             base.OnMouseClick(e);
         }

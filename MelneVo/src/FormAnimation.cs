@@ -24,11 +24,11 @@ namespace MelneVo
         /// Raised once the slide finishes; this class always passes null as the url.
         /// </summary>
         public delegate void ShowHotTodayForm(Object sender, string url);
-        public event ShowHotTodayForm SwithEndShowHotTodayForm;
+        public event ShowHotTodayForm SwitchEndShowHotTodayForm;
 
         /// <summary>
         /// interval is the timer period in milliseconds; initStep, speed and maxStep set the pixels
-        /// moved per tick (see IsLasStep).
+        /// moved per tick (see IsLastStep).
         /// </summary>
         public FormAnimation(int interval, int initStep, int speed, int maxStep)
         {
@@ -283,18 +283,18 @@ namespace MelneVo
                     }
                 }
 
-                if (SwithEndShowHotTodayForm != null)
+                if (SwitchEndShowHotTodayForm != null)
                 {
-                    SwithEndShowHotTodayForm(this, null);
+                    SwitchEndShowHotTodayForm(this, null);
                 }
                 Release();
                 ChannelManager.Instance.DeskTopDock.Enabled = true;
             }
             else
             {
-                // IsLasStep also updates m_Step. On the final tick it cuts the step so the moving
+                // IsLastStep also updates m_Step. On the final tick it cuts the step so the moving
                 // picture lands on its end position.
-                if (IsLasStep())
+                if (IsLastStep())
                 {
                     m_IsStop = true;
                 }
@@ -326,7 +326,7 @@ namespace MelneVo
         {
             ReleaseDefaultPic();
             ReleaseCurPic();
-            ReleaseSildOutChannel();
+            ReleaseSlideOutChannel();
             if (m_IsShowWinDesk)
             {
                 ReleaseCurChannel();
@@ -410,7 +410,7 @@ namespace MelneVo
             #endregion
         }
 
-        private void ReleaseSildOutChannel()
+        private void ReleaseSlideOutChannel()
         {
             m_SlideOutDesk = null;
             if (m_slideOutChannel != null)
@@ -426,7 +426,7 @@ namespace MelneVo
         /// Speed or InitStep of 0 gives a step of 0, so the picture never moves and the slide never
         /// stops.
         /// </summary>
-        private bool IsLasStep()
+        private bool IsLastStep()
         {
             #region
             m_Step = m_Speed * m_Step;
@@ -460,7 +460,6 @@ namespace MelneVo
 
         private Channel m_slideInChannel;
         private Channel m_slideOutChannel;
-        private int m_Interval;
         private int m_Step;
         private int m_InitStep;
         private int m_MaxStep;

@@ -69,7 +69,7 @@ namespace MelneVo
             // pic_Life
             // 
             this.pic_Life.BackColor = System.Drawing.Color.Transparent;
-            this.pic_Life.ChanelType = MelneVo.Helpers.ChannelTypes.HotSpot;
+            this.pic_Life.ChannelType = MelneVo.Helpers.ChannelTypes.HotSpot;
             this.pic_Life.CheckedImage = null;
             this.pic_Life.Image = ((System.Drawing.Image)(resources.GetObject("pic_Life.Image")));
             this.pic_Life.IsChecked = false;
@@ -86,7 +86,7 @@ namespace MelneVo
             // pic_Book
             // 
             this.pic_Book.BackColor = System.Drawing.Color.Transparent;
-            this.pic_Book.ChanelType = MelneVo.Helpers.ChannelTypes.HotSpot;
+            this.pic_Book.ChannelType = MelneVo.Helpers.ChannelTypes.HotSpot;
             this.pic_Book.CheckedImage = null;
             this.pic_Book.Image = global::MelneVo.Resources.DesktopDock.DesktopDock.Life_n;
             this.pic_Book.IsChecked = false;
@@ -103,7 +103,7 @@ namespace MelneVo
             // pic_Game
             // 
             this.pic_Game.BackColor = System.Drawing.Color.Transparent;
-            this.pic_Game.ChanelType = MelneVo.Helpers.ChannelTypes.HotSpot;
+            this.pic_Game.ChannelType = MelneVo.Helpers.ChannelTypes.HotSpot;
             this.pic_Game.CheckedImage = null;
             this.pic_Game.Image = global::MelneVo.Resources.DesktopDock.DesktopDock.Read_n;
             this.pic_Game.IsChecked = false;
@@ -120,7 +120,7 @@ namespace MelneVo
             // pic_Music
             // 
             this.pic_Music.BackColor = System.Drawing.Color.Transparent;
-            this.pic_Music.ChanelType = MelneVo.Helpers.ChannelTypes.HotSpot;
+            this.pic_Music.ChannelType = MelneVo.Helpers.ChannelTypes.HotSpot;
             this.pic_Music.CheckedImage = null;
             this.pic_Music.Image = global::MelneVo.Resources.DesktopDock.DesktopDock.Music_n;
             this.pic_Music.IsChecked = false;
@@ -138,7 +138,7 @@ namespace MelneVo
             // picHot
             // 
             this.picHot.BackColor = System.Drawing.Color.Transparent;
-            this.picHot.ChanelType = MelneVo.Helpers.ChannelTypes.HotSpot;
+            this.picHot.ChannelType = MelneVo.Helpers.ChannelTypes.HotSpot;
             this.picHot.CheckedImage = null;
             this.picHot.Image = global::MelneVo.Resources.DesktopDock.DesktopDock.Hot_n;
             this.picHot.InitialImage = null;
@@ -156,7 +156,7 @@ namespace MelneVo
             // pic_Window
             // 
             this.pic_Window.BackColor = System.Drawing.Color.Transparent;
-            this.pic_Window.ChanelType = MelneVo.Helpers.ChannelTypes.SystemDesktop;
+            this.pic_Window.ChannelType = MelneVo.Helpers.ChannelTypes.SystemDesktop;
             this.pic_Window.CheckedImage = null;
             this.pic_Window.Image = ((System.Drawing.Image)(resources.GetObject("pic_Window.Image")));
             this.pic_Window.IsChecked = false;
@@ -313,7 +313,7 @@ namespace MelneVo
             // picSix
             // 
             this.picSix.BackColor = System.Drawing.Color.Transparent;
-            this.picSix.ChanelType = MelneVo.Helpers.ChannelTypes.HotSpot;
+            this.picSix.ChannelType = MelneVo.Helpers.ChannelTypes.HotSpot;
             this.picSix.CheckedImage = null;
             this.picSix.Image = global::MelneVo.Resources.DesktopDock.DesktopDock.Game_n;
             this.picSix.IsChecked = false;
