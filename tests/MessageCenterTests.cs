@@ -198,7 +198,7 @@ namespace MelneVo.Tests
                 frmProBarUpdate update = new frmProBarUpdate();
                 update.Show();
                 Assert.True(MessageItemService.Instance.IsShowUpdateBox);
-                var answer = Answer(() => { update.DownLoadStar("pkg.zip", server.Root + "pkg.zip", "Recommend"); return DialogResult.None; }, "取消");
+                var answer = Answer(() => { update.DownLoadStart("pkg.zip", server.Root + "pkg.zip", "Recommend"); return DialogResult.None; }, "取消");
                 Assert.Equal(new[] { "取消", "确定" }, answer.Item2);
                 Assert.Equal("true", LocalItems()["pkg.zip"].GetAttribute("isdownload"));
                 Assert.False(Directory.Exists(Path.Combine(updateFolder, "pkg")));
@@ -206,7 +206,7 @@ namespace MelneVo.Tests
 
                 update = new frmProBarUpdate();
                 update.Show();
-                update.StarSetup("pkg.zip", "Recommend");
+                update.StartSetup("pkg.zip", "Recommend");
                 Assert.Equal("content of readme.txt", File.ReadAllText(Path.Combine(updateFolder, "pkg", "readme.txt")));
                 Assert.False(File.Exists(Path.Combine(updateFolder, "evil.txt")));
                 Assert.Equal("true", LocalItems()["pkg.zip"].GetAttribute("issetup"));
@@ -217,7 +217,7 @@ namespace MelneVo.Tests
 
                 update = new frmProBarUpdate();
                 update.Show();
-                answer = Answer(() => { update.DownLoadStar("urgent.zip", server.Root + "urgent.zip", "Critical"); return DialogResult.None; }, "确定");
+                answer = Answer(() => { update.DownLoadStart("urgent.zip", server.Root + "urgent.zip", "Critical"); return DialogResult.None; }, "确定");
                 Assert.Equal(new[] { "确定" }, answer.Item2);
                 Assert.True(File.Exists(Path.Combine(updateFolder, "urgent", "readme.txt")));
                 Assert.True(MessageItemService.Instance.IsCriticalDown);

@@ -23,7 +23,7 @@ namespace MelneVo.EngineCore
             set
             {
                 m_IsChecked = value;
-                Image = m_IsChecked ? m_CheckedImage : m_NomalImage;
+                Image = m_IsChecked ? m_CheckedImage : m_NormalImage;
             }
         }
     }

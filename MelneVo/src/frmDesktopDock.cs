@@ -256,30 +256,30 @@ namespace MelneVo
             toolTip.SetToolTip(picSix, GlobalValue.DeskCloud);
 
             //Windows按钮
-            pic_Window.NomalImage = DesktopDock.windows_n;
-            pic_Window.MouserOverImage = DesktopDock.windows_h;
+            pic_Window.NormalImage = DesktopDock.windows_n;
+            pic_Window.MouseOverImage = DesktopDock.windows_h;
             pic_Window.CheckedImage = DesktopDock.windows_c;
             pic_Window.IsChecked = true;
             pic_Window.ChannelType = ChannelTypes.SystemDesktop;
             pic_Window.IsGoWindowIcon = true;
 
             //热点按钮
-            picHot.NomalImage = DesktopDock.Hot_n;
-            picHot.MouserOverImage = DesktopDock.Hot_h;
+            picHot.NormalImage = DesktopDock.Hot_n;
+            picHot.MouseOverImage = DesktopDock.Hot_h;
             picHot.CheckedImage = DesktopDock.Hot_c;
             picHot.IsChecked = false;
             picHot.ChannelType = ChannelTypes.HotSpot;
 
             //音乐按钮
-            pic_Music.NomalImage = DesktopDock.Music_n;
-            pic_Music.MouserOverImage = DesktopDock.Music_h;
+            pic_Music.NormalImage = DesktopDock.Music_n;
+            pic_Music.MouseOverImage = DesktopDock.Music_h;
             pic_Music.CheckedImage = DesktopDock.Music_c;
             pic_Music.IsChecked = false;
             pic_Music.ChannelType = ChannelTypes.Media;
 
             //游戏按钮
-            picSix.NomalImage = DesktopDock.Game_n;
-            picSix.MouserOverImage = DesktopDock.Game_h;
+            picSix.NormalImage = DesktopDock.Game_n;
+            picSix.MouseOverImage = DesktopDock.Game_h;
             picSix.CheckedImage = DesktopDock.Game_c;
             picSix.IsChecked = false;
             // CheckAndOpenForms relies on this pairing, so picSix must keep
@@ -287,22 +287,22 @@ namespace MelneVo
             picSix.ChannelType = ChannelTypes.Community;
 
             //应用图标
-            pic_Game.NomalImage = DesktopDock.Read_n;
-            pic_Game.MouserOverImage = DesktopDock.Read_h;
+            pic_Game.NormalImage = DesktopDock.Read_n;
+            pic_Game.MouseOverImage = DesktopDock.Read_h;
             pic_Game.CheckedImage = DesktopDock.Read_c;
             pic_Game.IsChecked = false;
             pic_Game.ChannelType = ChannelTypes.Game;
 
             //新闻图标
-            pic_Book.NomalImage = DesktopDock.Life_n;
-            pic_Book.MouserOverImage = DesktopDock.Life_h;
+            pic_Book.NormalImage = DesktopDock.Life_n;
+            pic_Book.MouseOverImage = DesktopDock.Life_h;
             pic_Book.CheckedImage = DesktopDock.Life_c;
             pic_Book.IsChecked = false;
             pic_Book.ChannelType = ChannelTypes.Read;
 
             //概述图标
-            pic_Life.NomalImage = DesktopDock._6_n;
-            pic_Life.MouserOverImage = DesktopDock._6_h;
+            pic_Life.NormalImage = DesktopDock._6_n;
+            pic_Life.MouseOverImage = DesktopDock._6_h;
             pic_Life.CheckedImage = DesktopDock._6_c;
             pic_Life.IsChecked = false;
             pic_Life.ChannelType = ChannelTypes.LifeNet;

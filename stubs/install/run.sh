@@ -19,7 +19,7 @@ mkdir -p "$install/messagecenter" "$feed"
 cp -r MelneVo/bin/Debug/net48/. "$install/"
 cp -r stubs/install/WidgetStore stubs/install/WidgetGallery.xml stubs/install/WidgetLayout.xml "$install/"
 for widget in "$install"/WidgetStore/*/; do cp art/placeholder.png "$widget/icon.png"; done
-cp -r 007_MelneVo/src/MessageCenter/bin/Debug/net48/. "$install/messagecenter/"
+cp -r MelneVo.MessageCenter/bin/Debug/net48/. "$install/messagecenter/"
 
 csharp -e '
 Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Control Panel\Desktop\WindowMetrics").SetValue("AppliedDPI", 96);

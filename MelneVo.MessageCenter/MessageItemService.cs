@@ -355,7 +355,7 @@ namespace MelneVo.MessageCenter
                                 {
                                     frmProBarUpdate frmproBarupdate = new frmProBarUpdate();
                                     frmproBarupdate.Show();
-                                    frmproBarupdate.DownLoadStar(message.Guid, message.Link, message.Category);
+                                    frmproBarupdate.DownLoadStart(message.Guid, message.Link, message.Category);
                                 }
                                 messageitems.Clear();
                                 return messageitems;
@@ -389,7 +389,7 @@ namespace MelneVo.MessageCenter
                                     frmProBarUpdate frmproBarupdate = new frmProBarUpdate();
                                     frmproBarupdate.Show();
                                     frmproBarupdate.Visible = false;
-                                    frmproBarupdate.StarSetup(message.Guid, message.Category);
+                                    frmproBarupdate.StartSetup(message.Guid, message.Category);
                                 }
                                 messageitems.Clear();
                                 return messageitems;

@@ -56,8 +56,8 @@ namespace MelneVo.MessageCenter
         private PictureBoxButton CreateButton(Image normal, Image hover, Image down, Point location)
         {
             PictureBoxButton button = new PictureBoxButton();
-            button.NomalImage = normal;
-            button.MouserOverImage = hover;
+            button.NormalImage = normal;
+            button.MouseOverImage = hover;
             button.Image = normal;
             button.Location = location;
             button.Size = new Size(16, 16);
@@ -212,7 +212,7 @@ namespace MelneVo.MessageCenter
                 {
                     frmProBarUpdate frmProUpdate = new frmProBarUpdate();
                     frmProUpdate.Show();
-                    frmProUpdate.StarSetup(cds.lpData, "Critical");
+                    frmProUpdate.StartSetup(cds.lpData, "Critical");
                 }
             }
             base.WndProc(ref m);

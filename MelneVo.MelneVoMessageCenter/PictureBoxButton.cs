@@ -7,31 +7,31 @@ namespace MelneVo.MelneVoMessageCenter
     public class PictureBoxButton : PictureBox 
     {
         //声明按钮的两种图像 
-        protected Image m_NomalImage;
-        protected Image m_MouserOverImage;
+        protected Image m_NormalImage;
+        protected Image m_MouseOverImage;
         //定义属性 
-        public Image NomalImage
+        public Image NormalImage
         {
-            get { return m_NomalImage; }
-            set { m_NomalImage = value; }
+            get { return m_NormalImage; }
+            set { m_NormalImage = value; }
         }
 
-        public Image MouserOverImage
+        public Image MouseOverImage
         {
-            get { return m_MouserOverImage; }
-            set { m_MouserOverImage = value; }
+            get { return m_MouseOverImage; }
+            set { m_MouseOverImage = value; }
         }
 
         //重载OnMouseEnter方法、OnMouseLeave方法 
         protected override void OnMouseEnter(EventArgs e)
         {
-            Image = m_MouserOverImage;
+            Image = m_MouseOverImage;
             base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            Image = m_NomalImage;
+            Image = m_NormalImage;
             base.OnMouseLeave(e);
         }
     }

@@ -43,7 +43,7 @@ namespace MelneVo.MessageCenter
         /// <summary>
         /// 下载更新包，下载完成后记录IsDownload；紧急更新静默下载，下载期间不能进行其他更新
         /// </summary>
-        public void DownLoadStar(string guid, string link, string category)
+        public void DownLoadStart(string guid, string link, string category)
         {
             this.lbStatus.Text = "正在下载更新...";
             this.Refresh();
@@ -64,7 +64,7 @@ namespace MelneVo.MessageCenter
         /// <summary>
         /// 解压已下载的更新包，记录IsSetup
         /// </summary>
-        public void StarSetup(string guid, string category)
+        public void StartSetup(string guid, string category)
         {
             this.lbStatus.Text = "正在安装更新...";
             this.Refresh();

@@ -16,13 +16,11 @@ namespace MelneVo.MessageCenter
             public IntPtr dwData;
             public int cbData;
             [MarshalAs(UnmanagedType.LPStr)]
-
             public string lpData;
         }
         private const int m_WM_COPYDATA = 0x004A;
 
         [DllImport("User32.dll", EntryPoint = "SendMessage")]
-
         private static extern int SendMessage(int hWnd, // handle to destination window
          int Msg, // message
          int wParam, // first message parameter

@@ -31,7 +31,7 @@ namespace MelneVo.MessageCenter
         /// Ratio of the screen DPI to the 96 DPI design base, e.g. 120 / 96 = 1.25. It is static,
         /// so it is computed once and shared by all instances.
         /// </summary>
-        private static float m_DpiChangePercent = MelneVo.Helpers.GlobalValue.GetDpi()/96f;
+        private static float m_DpiChangePercent = GlobalValue.GetDpi() / GlobalValue.StdDpi;
         #endregion
 
         #region 重载方法
@@ -1300,7 +1300,7 @@ namespace MelneVo.MessageCenter
                 // screen.
                 frmProUpdate.Show();
                 frmProUpdate.Visible = false;
-                frmProUpdate.DownLoadStar(messageItem.Guid, messageItem.Link, messageItem.Category); 
+                frmProUpdate.DownLoadStart(messageItem.Guid, messageItem.Link, messageItem.Category); 
             }
             if (messageItem.IsDownload == "true" && messageItem.IsSetup == "false")
             {
@@ -1313,7 +1313,7 @@ namespace MelneVo.MessageCenter
                     frmProBarUpdate frmProUpdate = new frmProBarUpdate();
                     frmProUpdate.Show();
                     frmProUpdate.Visible = false;
-                    frmProUpdate.StarSetup(messageItem.Guid, messageItem.Category); 
+                    frmProUpdate.StartSetup(messageItem.Guid, messageItem.Category); 
                 }
                 
             }
