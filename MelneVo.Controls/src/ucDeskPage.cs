@@ -216,7 +216,7 @@ namespace MelneVo.Controls
             lbExit.Text = "退        出";
         }
 
-        #region Initilize
+        #region Initialize
         private void m_Timer_Tick(object sender, EventArgs e)
         {
             m_Timer.Stop();
@@ -241,22 +241,22 @@ namespace MelneVo.Controls
             tbPicture.Location = tbLayoutPanel.Location;
             tbPicture.Size = tbLayoutPanel.Size;
 
-            var tempPoint1 = ResolutionDPIHelper.GetTransPoint(10, 15);
+            var searchBarInset = ResolutionDPIHelper.GetTransPoint(10, 15);
             // Right-aligns the search bar with the grid, with a 10-unit inset, and places it 15
             // units above the grid's top edge. It needs ucSearchBar to exist already.
-            this.ucSearchBar.Location = new Point(tbLayoutPanel.Location.X + tbLayoutPanel.Width - this.ucSearchBar.Width - tempPoint1.X, tbLayoutPanel.Location.Y - this.ucSearchBar.Height - tempPoint1.Y);
+            this.ucSearchBar.Location = new Point(tbLayoutPanel.Location.X + tbLayoutPanel.Width - this.ucSearchBar.Width - searchBarInset.X, tbLayoutPanel.Location.Y - this.ucSearchBar.Height - searchBarInset.Y);
             pbAddWidget.Location = ResolutionDPIHelper.GetTransPoint(47, 0);
             pbDroplist.Size = ResolutionDPIHelper.GetTransSize(31, 31);
             pbAddWidget.Size = ResolutionDPIHelper.GetTransSize(31, 31);
 
             ResolutionDPIHelper.IsNeedInitFont = true;
             lbChannelType.Font = ResolutionDPIHelper.GetTransFont(20f);
-            var tempFont = ResolutionDPIHelper.GetTransFont(12f);
-            lbSystemCfg.Font = tempFont;
-            lbAboutUs.Font = tempFont;
-            lbContactUs.Font = tempFont;
-            lbCopyRight.Font = tempFont;
-            lbExit.Font = tempFont;
+            var menuFont = ResolutionDPIHelper.GetTransFont(12f);
+            lbSystemCfg.Font = menuFont;
+            lbAboutUs.Font = menuFont;
+            lbContactUs.Font = menuFont;
+            lbCopyRight.Font = menuFont;
+            lbExit.Font = menuFont;
             IsCompleted = true;
         }
 
@@ -701,8 +701,8 @@ namespace MelneVo.Controls
 
         private void WebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            var bwse = (WidgetsBroswer)sender;
-            this.ZoomWeb(bwse, GlobalValue.SizePercent);
+            var browser = (WidgetsBroswer)sender;
+            this.ZoomWeb(browser, GlobalValue.SizePercent);
         }
 
         /// <summary>
