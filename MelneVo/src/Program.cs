@@ -221,9 +221,9 @@ namespace MelneVo
         /// </summary>
         private static void Update(MessageItem messageItem)
         {
-            if (!string.IsNullOrEmpty(RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir")))
+            if (!string.IsNullOrEmpty(MelneVoPathHelper.GetRegString(RegItem.InstallDir)))
             {
-                m_MainInstancePath = System.IO.Path.GetFullPath(RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir") + "\\messagecenter\\" + m_MainInstanceName + ".exe");
+                m_MainInstancePath = System.IO.Path.GetFullPath(MelneVoPathHelper.GetRegString(RegItem.InstallDir) + "\\messagecenter\\" + m_MainInstanceName + ".exe");
 
                 Process[] procs = Process.GetProcessesByName(m_MainInstanceName);
                 if (procs.Length == 0)

@@ -654,9 +654,9 @@ namespace MelneVo
         {
             // A null or empty InstallDir counts as not installed. The path is built from the
             // second read of the same key.
-            if (!string.IsNullOrEmpty(RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir")))
+            if (!string.IsNullOrEmpty(MelneVoPathHelper.GetRegString(RegItem.InstallDir)))
             {
-                System.Diagnostics.Process.Start(RegistryKeyHelper.GetMachineRegistryKey(MelneVoPathHelper.RegisterConfigPath, "InstallDir") + "\\lesie\\LeSIE.exe");
+                System.Diagnostics.Process.Start(MelneVoPathHelper.GetRegString(RegItem.InstallDir) + "\\lesie\\LeSIE.exe");
             }
             else
             {
