@@ -99,6 +99,7 @@ namespace MelneVo.Tests
                 Assert.DoesNotContain(manager.WebBrowserInfoLst, i => i.ChannelType == ChannelTypes.Game);
                 Assert.True(game.WebBrowserMask.IsDisposed);
                 Assert.False(media.WebBrowserForm.IsDisposed || media.WebBrowserMask.IsDisposed);
+                media.WebBrowserForm.ActiveControl = ((BrowserControl)Tabs((MainForm)media.WebBrowserForm).SelectedTab.Controls[0]).WebBrowser;
                 media.WebBrowserForm.Close();
                 Assert.DoesNotContain(manager.WebBrowserInfoLst, i => i.ChannelType == ChannelTypes.Media);
             }

@@ -290,10 +290,13 @@ namespace MelneVo.CustomWebBrowser
             {
                 components.Dispose();
             }
-            // The owner is cleared before the window manager is released.
+            // The owner is cleared before the window manager is released. The focus moves out of
+            // the pages first, so removing the focused page does not make Mono hand the focus to
+            // a tab control whose selection still names the removed tab.
             if (this._windowManager != null)
             {
                 this.Owner = null;
+                this.ActiveControl = this.tabControl;
                 this._windowManager.Release();
                 this._windowManager = null;
             }
